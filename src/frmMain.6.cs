@@ -692,6 +692,33 @@ namespace WindowsFormsApplication1
             ExportToExcel(0);
         }
 
+        /// <summary>
+        /// Writes a table of the points for Excel: with 1 each row holds the distance in metres
+        /// from the previous point (0 for the first), with 0 the distance from the first point. The
+        /// file is a semicolon-separated .csv, which Excel opens as it is, named after the track
+        /// with "TSR" replaced by "csv", in the current directory.
+        /// </summary>
+        private void ExportToExcel(int mode)
+        {
+            if (IsFileLoad && !Compare)
+            {
+                saveXl = pashGet.Replace("TSR", "csv");
+                using (StreamWriter sw = new StreamWriter(Environment.CurrentDirectory + "/" + saveXl, false, Encoding.UTF8))
+                {
+                    sw.WriteLine("Точка;Широта;Долгота;Глубина, м;Ток, мА;H поле;Расстояние, м");
+                    for (int i = 0; i < latitude_sr.Length; i++)
+                    {
+                        double dist = 0;
+                        if (mode == 1 && i > 0) dist = Dlinna(latitude_sr[i - 1], longitude_sr[i - 1], latitude_sr[i], longitude_sr[i]);
+                        if (mode == 0) dist = Dlinna(latitude_sr[0], longitude_sr[0], latitude_sr[i], longitude_sr[i]);
+                        sw.WriteLine((i + 1) + ";" + latitude_sr[i] + ";" + longitude_sr[i] + ";" + Glub_sr[i] + ";" + Tok_sr[i] + ";" + H_Pole[i] + ";" + dist);
+                    }
+                }
+                MessageBox.Show("Файл сохранен! Путь к файлу " + saveXl);
+            }
+            else MessageBox.Show("Файл с трассой не открыт, либо включено сравнение файлов!", "Экспорт в Excel", MessageBoxButtons.OK, MessageBoxIcon.Error);
+        }
+
         private void ToolStripExportExel_Click(object sender, EventArgs e)
         {
        

@@ -28,9 +28,6 @@ using InTheHand.Net;
 using InTheHand.Net.Sockets;
 using InTheHand.Net.Bluetooth;
 using System.Drawing.Printing;
-using InTheHand.Net.Bluetooth.Factory;
-using InTheHand.Net.Ports;
-using InTheHand.Windows.Forms;
 using System.Net.Mail;
 
 namespace WindowsFormsApplication1
@@ -122,12 +119,22 @@ namespace WindowsFormsApplication1
         private Guid serviceClass = BluetoothService.SerialPort;
         /// <summary>
         /// The marker paths are relative until Load prepends CarDir. For example, a CarDir of
-        /// C:\App turns ff into C:\App\Marker\BlueMarker.png.
+        /// C:\App turns ff into C:\App/Marker/BlueMarker.png. Forward slashes, which Windows
+        /// reads too, because GDI+ under Mono reads no backslash.
         /// </summary>
-        string ff = @"\Marker\BlueMarker.png";
-        string ff2 = @"\Marker\RedMarker.png";
-        string ff3 = @"\Marker\GreenMarker.png";
+        string ff = @"/Marker/BlueMarker.png";
+        string ff2 = @"/Marker/RedMarker.png";
+        string ff3 = @"/Marker/GreenMarker.png";
         string saveXl = "";
+        string path = "";
+        private int i = 0;
+        /// <summary>
+        /// Serial number, software version and file count of the instrument, filled by the INFO
+        /// handshake.
+        /// </summary>
+        string SNumber = "";
+        string VersionPO = "";
+        string CountFile = "";
         /// <summary>
         /// The maxima start at zero, so any maximum search that begins from them ignores
         /// all-negative data.

@@ -1,0 +1,62 @@
+using System;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.IO;
+using System.Reflection;
+using Xunit;
+
+namespace Tests
+{
+    public class PrintTests
+    {
+        [Fact]
+        public void PrintPageDrawsTheWindowOverTheMarginBounds()
+        {
+            var form = Ui.Open();
+            try
+            {
+                // A page of 300×250 whose margin bounds take its top-left 200×150, filled with a
+                // colour the window has not.
+                var page = new Bitmap(300, 250);
+                var margins = new Rectangle(0, 0, 200, 150);
+                Ui.Run(() =>
+                {
+                    var pd = Ui.Get<PrintDocument>(form, "pd");
+                    using (var g = Graphics.FromImage(page))
+                    {
+                        g.Clear(Color.Magenta);
+                        var args = new PrintPageEventArgs(g, margins, new Rectangle(0, 0, 300, 250), pd.DefaultPageSettings);
+                        typeof(PrintDocument).GetMethod("OnPrintPage", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(pd, new object[] { args });
+                    }
+                });
+                Assert.Empty(Ui.Messages);
+                using (var saved = new Bitmap(Path.Combine(Environment.CurrentDirectory, "print.jpg")))
+                    Assert.Equal(Ui.Run(() => form.ClientSize), saved.Size);
+                int magenta = Color.Magenta.ToArgb();
+                foreach (var p in new[] { new Point(5, 5), new Point(100, 75), new Point(194, 144) })
+                    Assert.NotEqual(magenta, page.GetPixel(p.X, p.Y).ToArgb());
+                foreach (var p in new[] { new Point(210, 5), new Point(5, 160), new Point(290, 240) })
+                    Assert.Equal(magenta, page.GetPixel(p.X, p.Y).ToArgb());
+            }
+            finally
+            {
+                Ui.Close(form);
+            }
+        }
+
+        [Fact]
+        public void UpdateWithoutTheUpdaterShowsItsMessage()
+        {
+            var form = Ui.Open();
+            try
+            {
+                Ui.Click(form, "проверитьОбновлениеToolStripMenuItem");
+                Assert.Equal(new[] { "Ошибка запуска программы обновления. Возможно отсутствует файл DownloadFile.exe" }, Ui.Messages);
+            }
+            finally
+            {
+                Ui.Close(form);
+            }
+        }
+    }
+}
