@@ -82,14 +82,14 @@ namespace Tests
 
                 Ui.Pick(form, "ToolStripLoadF", Tsr.Write("1", "FIRST", Tsr.Line(12)));
                 var second = Tsr.Line(4);
-                for (int n = 0; n < 4; n++) second[n].Frequency = n;
+                for (int n = 0; n < 4; n++) { second[n].Frequency = n; second[n].LatFrac = 1000 + 500 * n; }
                 second[2].Industrial = true;
                 second[1].LatDDMM = 5546;
                 Ui.Pick(form, "ToolStripСompare", Tsr.Write("2", "SECOND", second));
 
                 Assert.Equal(new double[] { 425, 1116, 8025, 33000 }, Ui.Get<double[]>(form, "ChastotaC"));
                 Assert.Equal(new double[] { 0, 0, 1, 0 }, Ui.Get<double[]>(form, "PromC"));
-                Assert.Equal(55 + 46.101 / 60, Ui.Get<double[]>(form, "latitudeC")[1], 9);
+                Assert.Equal(55 + 46.15 / 60, Ui.Get<double[]>(form, "latitudeC")[1], 9);
                 Assert.Equal(7, Ui.Get<double[]>(form, "E_PoleC")[0]);
                 var chart = Ui.Get<Chart>(form, "chGrafik");
                 Assert.Equal(4, chart.Series[5].Points.Count);
@@ -100,6 +100,11 @@ namespace Tests
                 Assert.Equal(4, Ui.Run(() => map.Overlays.Count(o => o.Id == "markers2")));
                 Assert.Equal("Построение закончено! Точек - 4", Ui.Messages.Last());
                 Assert.True(Ui.Get<bool>(form, "Compare"));
+
+                Ui.ClickMarker(form, "markers2", 3);
+                Assert.StartsWith("Точка № 3\nШирота ", chart.Titles[0].Text);
+                Assert.Equal(26, chart.Series[6].Points[2].MarkerSize);
+                Assert.Equal("ВНИМАНИЕ! Не достоверные данные. Работа с пром частотами.", chart.Titles[1].Text);
             }
             finally { Ui.Close(form); }
         }

@@ -26,24 +26,8 @@ namespace Tests
                 points[n].LatFrac = 1000 + 500 * n;
                 points[n].LonFrac = 1000 + 500 * n;
             }
-            Ui.Run(() => Tsr.Write("0000000001", "track", points));
-            Ui.Answer = f =>
-            {
-                Ui.Get<ListBox>(f, "lstFiles").SelectedIndex = 0;
-                Ui.Get<Button>(f, "btnOK").PerformClick();
-            };
-            Ui.Click(form, "ToolStripLoadF");
-            Ui.Answer = null;
+            Ui.Pick(form, "ToolStripLoadF", Tsr.Write("0000000001", "track", points));
             return form;
-        }
-
-        /// <summary>Clicks the track marker with the given point number, as a user does once the map shows it.</summary>
-        static void ClickMarker(frmMain form, int tag)
-        {
-            var map = Ui.Get<GMapControl>(form, "gMapControl1");
-            var marker = Ui.Run(() => map.Overlays.Where(o => o.Id == "markers1").SelectMany(o => o.Markers).Single(m => (int)m.Tag == tag));
-            Ui.Run(() => map.Position = marker.Position);
-            Ui.Raise(map, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, map.Width / 2, map.Height / 2 - 4, 0));
         }
 
         [Fact]
@@ -78,11 +62,11 @@ namespace Tests
                 var chart = Ui.Get<Chart>(form, "chGrafik");
                 var lat = Ui.Get<double[]>(form, "latitude_sr");
                 var lng = Ui.Get<double[]>(form, "longitude_sr");
-                ClickMarker(form, 3);
+                Ui.ClickMarker(form, "markers1", 3);
                 Assert.Equal("Открыт файл track\nТочка № 3\nШирота " + lat[2] + "\nДолгота " + lng[2] + "\nH поле 102\nГлубина 1,12 м\nТок 10,3 мА", chart.Titles[0].Text);
                 Assert.All(new[] { 0, 1, 3 }, s => Assert.Equal(26, chart.Series[s].Points[2].MarkerSize));
                 // The next marker's click shrinks the previous point back.
-                ClickMarker(form, 5);
+                Ui.ClickMarker(form, "markers1", 5);
                 Assert.StartsWith("Открыт файл track\nТочка № 5\n", chart.Titles[0].Text);
                 Assert.All(new[] { 0, 1, 3 }, s => Assert.Equal(new[] { 12, 26 }, new[] { chart.Series[s].Points[2].MarkerSize, chart.Series[s].Points[4].MarkerSize }));
             }

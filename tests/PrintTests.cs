@@ -30,7 +30,9 @@ namespace Tests
                     }
                 });
                 Assert.Empty(Ui.Messages);
-                using (var saved = new Bitmap(Path.Combine(Environment.CurrentDirectory, "print.jpg")))
+                string file = Path.Combine(Environment.CurrentDirectory, "print.jpg");
+                Assert.True(File.Exists(file));
+                using (var saved = new Bitmap(file))
                     Assert.Equal(Ui.Run(() => form.ClientSize), saved.Size);
                 int magenta = Color.Magenta.ToArgb();
                 foreach (var p in new[] { new Point(5, 5), new Point(100, 75), new Point(194, 144) })

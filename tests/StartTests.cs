@@ -30,6 +30,7 @@ namespace Tests
                 Assert.Equal(DockStyle.Left, Ui.Get<Panel>(form, "panel1").Dock);
                 Assert.Equal(DockStyle.Right, Ui.Get<Panel>(form, "panel2").Dock);
                 Assert.False(Ui.Get<ToolStripMenuItem>(form, "ToolStripGlub").Enabled);
+                Assert.True(Ui.Get<ToolStripMenuItem>(form, "MenuRoutes").Checked);
             }
             finally { Ui.Close(form); }
         }

@@ -7,6 +7,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Threading;
@@ -143,6 +144,15 @@ namespace Tests
             };
             Click(form, item);
             Answer = null;
+        }
+
+        /// <summary>Clicks the marker of the overlay with the given point number, as a user does once the map shows it.</summary>
+        public static void ClickMarker(frmMain form, string overlay, int tag)
+        {
+            var map = Get<GMap.NET.WindowsForms.GMapControl>(form, "gMapControl1");
+            var marker = Run(() => map.Overlays.Where(o => o.Id == overlay).SelectMany(o => o.Markers).Single(m => (int)m.Tag == tag));
+            Run(() => map.Position = marker.Position);
+            Raise(map, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, map.Width / 2, map.Height / 2 - 4, 0));
         }
 
         /// <summary>Raises a control's event through its protected On... method, as the control does.</summary>

@@ -180,19 +180,22 @@ namespace System.Windows.Forms.DataVisualization.Charting
             g.SetClip(plot);
             foreach (Series s in Series)
             {
-                if (!s.Enabled || s.Points.Count == 0) continue;
-                var points = new PointF[s.Points.Count];
+                // Point i lies at X = i + 1, so only those from just left of the view to its right
+                // end are drawn.
+                int first = (int)Math.Max(0, Math.Floor(sx.Min) - 2), last = (int)Math.Min(s.Points.Count - 1, Math.Ceiling(sx.Max));
+                if (!s.Enabled || first > last) continue;
+                var points = new PointF[last - first + 1];
                 for (int i = 0; i < points.Length; i++)
-                    points[i] = new PointF(sx.ToPixel(s.Points[i].X), sy.ToPixel(s.Points[i].Y));
+                    points[i] = new PointF(sx.ToPixel(s.Points[first + i].X), sy.ToPixel(s.Points[first + i].Y));
                 if (s.ChartType == SeriesChartType.Spline && points.Length > 1)
                     using (var pen = new Pen(s.Color, s.BorderWidth))
                         g.DrawLines(pen, points);
                 for (int i = 0; i < points.Length; i++)
                 {
-                    if (points[i].X < plot.Left - 30 || points[i].X > plot.Right + 30) continue;
-                    DrawMarker(g, s, points[i].X, points[i].Y, s.Points[i].MarkerSize);
+                    DataPoint p = s.Points[first + i];
+                    DrawMarker(g, s, points[i].X, points[i].Y, p.MarkerSize);
                     if (s.IsValueShownAsLabel)
-                        g.DrawString(s.Points[i].Y.ToString(), s.Font ?? Font, Brushes.Black, points[i].X, points[i].Y - s.Points[i].MarkerSize / 2f - Font.Height, centre);
+                        g.DrawString(p.Y.ToString(), s.Font ?? Font, Brushes.Black, points[i].X, points[i].Y - p.MarkerSize / 2f - Font.Height, centre);
                 }
             }
             // The scroll bar shows where the zoomed view lies within the data.
