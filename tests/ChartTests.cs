@@ -18,14 +18,7 @@ namespace Tests
         static frmMain Loaded(int count)
         {
             var form = Ui.Open();
-            Tsr.Write("0000000001", "T1", Tsr.Line(count));
-            Ui.Answer = f =>
-            {
-                Ui.Get<ListBox>(f, "lstFiles").SelectedIndex = 0;
-                Ui.Get<Button>(f, "btnOK").PerformClick();
-            };
-            Ui.Click(form, "ToolStripLoadF");
-            Ui.Answer = null;
+            Ui.Pick(form, "ToolStripLoadF", Tsr.Write("0000000001", "T1", Tsr.Line(count)));
             return form;
         }
 

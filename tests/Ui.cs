@@ -138,7 +138,7 @@ namespace Tests
             {
                 if (!(f is FormLoadFile)) { f.DialogResult = DialogResult.Cancel; return; }
                 var list = Get<ListBox>(f, "lstFiles");
-                list.SelectedItem = track == null ? null : track.Replace('\\', '/').Replace('/', Path.DirectorySeparatorChar);
+                list.SelectedItem = track;
                 Get<CheckBox>(f, "chkUpdateSketch").Checked = updateSketch;
                 Get<Button>(f, track == null ? "btnCancel" : "btnOK").PerformClick();
             };
