@@ -141,9 +141,7 @@ namespace WindowsFormsApplication1
             this.gMapControl1.PolygonsEnabled = true;
             this.gMapControl1.RoutesEnabled = true;
             this.gMapControl1.NegativeMode = false;
-            // This later assignment replaces the 17 set above, so this provider's zoom tops out at
-            // 8.
-            this.gMapControl1.MaxZoom = 8;
+            this.gMapControl1.MaxZoom = 17;
      
             this.gMapControl1.MapProvider = YandexMapProvider.Instance;
             GMap.NET.GMaps.Instance.Mode = AccessMode.ServerOnly;
@@ -287,6 +285,8 @@ namespace WindowsFormsApplication1
             if (Connect == true)
             {
                 NetworkStream stream = _cli.GetStream();
+                // A reply that stops for 5 s, like a link that drops, ends the download below.
+                stream.ReadTimeout = 5000;
                 // Files go to Trases\<SNumber> under the current working directory, and the folder
                 // is created on first use.
                 DirectoryInfo dirInfo = new DirectoryInfo(pash + "\\Trases\\" + SNumber);
@@ -298,6 +298,8 @@ namespace WindowsFormsApplication1
                 // The bar runs from 0 to CountFile. It advances only when a file is saved, so
                 // skipped files leave it short of the end.
                 toolProgressBar.Maximum = Convert.ToInt32(CountFile);
+                try
+                {
                 for (ushort i = 1; i <= Convert.ToInt32(CountFile); i++)
                 {
                     Thread.Sleep(500);
@@ -315,15 +317,14 @@ namespace WindowsFormsApplication1
                         // Each packet is 65 bytes: 64 payload bytes, then a count byte at index 64
                         // that tells how many payload bytes are valid.
                         byte[] buffer = new byte[65];
-                        // Spins on DataAvailable without sleeping until all 65 bytes are in, and
-                        // this blocks the UI thread meanwhile.
+                        // Waits for each of the 65 bytes, at most ReadTimeout apiece; a closed
+                        // link (-1) throws like a timeout.
                         do
                         {
-                            if (stream.DataAvailable)
-                            {
-                                buffer[j] = (byte)stream.ReadByte();
-                                j++;
-                            }
+                            int b = stream.ReadByte();
+                            if (b < 0) throw new IOException();
+                            buffer[j] = (byte)b;
+                            j++;
                         } while (j != buffer.Length);
                         // A count below 64 marks the last packet. For example, a 150-byte file
                         // arrives as counts 64, 64, 22. A file whose size is a multiple of 64
@@ -397,6 +398,18 @@ namespace WindowsFormsApplication1
                             MessageBox.Show("Ошибка чтения файла №" + i.ToString());
                         }
                     }
+                }
+                }
+                catch (IOException)
+                {
+                    // The link was lost: the files saved so far stay, and the connection is
+                    // closed as after a full download.
+                    arw.Clear();
+                    stream.Close();
+                    statusStrip1.BackColor = Color.Red;
+                    Connect = false;
+                    MessageBox.Show("Связь с прибором потеряна! Подключите прибор заново.");
+                    return;
                 }
                 // Once all files are done, the stream is closed, the status strip turns red and
                 // Connect is cleared. Another download needs a new connection.
@@ -476,14 +489,19 @@ namespace WindowsFormsApplication1
                     double c1;
 
                     lengija = m_Cur.Length;
-                    // Files of 65 bytes or less hold no full record. The method returns after the
-                    // series were already cleared, leaving the map as it was and MinimizeBox off.
-                    if (lengija <= 65)
+                    // Files shorter than the header and one 70-byte record hold no full record.
+                    // The method returns after the series were already cleared, leaving the map as
+                    // it was.
+                    if (lengija < 17 + 70)
                     {
                         MessageBox.Show("Файл пуст. Точек не обнаружено!", "Запись", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         IsFileLoad = false;
+                        this.MinimizeBox = true;
                         return;
                     }
+                    // No new load or comparison starts while this one is plotted.
+                    ToolStripLoadF.Enabled = false;
+                    ToolStripСompare.Enabled = false;
                     // Collection stops once c reaches the record count or the data runs out.
                     while (i2 < m_Cur.Length - 1) 
                     {           
@@ -678,14 +696,16 @@ namespace WindowsFormsApplication1
                     else SaveControl(s);
 
                     MessageBox.Show("Построение закончено! Точек - " + latitude.Length.ToString() , "Чтение", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                    // After a full load, the flag is set, MinimizeBox is restored and the three
-                    // chart toggles are enabled.
+                    // After a full load, the flag is set and the three chart toggles and the two
+                    // file items are enabled.
                     IsFileLoad = true;  
-                    this.MinimizeBox = true;
                     this.ToolStripHpole.Enabled = true;
                     this.ToolStripTok.Enabled = true;
                     this.ToolStripGlub.Enabled = true;
+                    ToolStripLoadF.Enabled = true;
+                    ToolStripСompare.Enabled = true;
               }
+                this.MinimizeBox = true;
         }
         /// <summary>
         /// Joins two bytes into a big-endian 16-bit value from 0 to 65535: 0x12 and 0x34 give

@@ -38,7 +38,7 @@ namespace WindowsFormsApplication1
             bool tochkPoisk=false;
             bool findPixelOld=false;
             // Any exception in the steps below, such as an index past the end of a series' points,
-            // is caught and dropped without a message, and the steps already run stay applied.
+            // is caught and shown in a message, and the steps already run stay applied.
             try
             {
                 // Set before the hit test, so posClick changes on every click. It keeps this
@@ -49,6 +49,8 @@ namespace WindowsFormsApplication1
                 HitTestResult htr = chGrafik.HitTest(e.X, e.Y);
                 if (htr.Series != null)
                 {
+                    // The warning of the previous point goes; this point's may set it again.
+                    chGrafik.Titles[1].Text = "";
                     nameSeries = htr.Series.Name;                    
                     switch (nameSeries)
                     {
@@ -81,8 +83,7 @@ namespace WindowsFormsApplication1
                             posClickC = Math.Round(this.chGrafik.ChartAreas[0].AxisX.PixelPositionToValue(e.X));
                             break;
                         default:
-                            // Titles[1] holds warnings. This handler never clears it, so the text
-                            // stays until other code resets it.
+                            // Titles[1] holds warnings. It stays until the next hit on a series.
                             chGrafik.Titles[1].Text = "ВНИМАНИЕ!";
                             break;
                     }
@@ -265,8 +266,7 @@ namespace WindowsFormsApplication1
                                     chGrafik.Series[6].Points[Convert.ToInt32(posClickC) - 1].MarkerSize = 26;
                                     chGrafik.Series[7].Points[Convert.ToInt32(posClickC) - 1].MarkerSize = 26;
                                     // A PromC value of 1 flags this point and sets the warning in
-                                    // Titles[1]. The warning is not cleared here when a later
-                                    // point lacks the flag.
+                                    // Titles[1], which each hit on a series has cleared.
                                     if (PromC[Convert.ToInt32(posClickC) - 1] == 1)
                                     {
                                         this.chGrafik.Titles[1].Text = "ВНИМАНИЕ! Не достоверные данные. Работа с пром частотами.";
@@ -279,7 +279,7 @@ namespace WindowsFormsApplication1
                                 // disappears from the map while a comparison point is shown.
                                 if (markers2 != null)
                                     markers2.Markers.Clear();
-                                if (markers2 != null)
+                                if (markersC != null)
                                     gMapControl1.Overlays.Remove(markersC);
                                 // The marker is tagged with the one-based comparison point number,
                                 // and its tooltip labels it as the old file.
@@ -297,14 +297,16 @@ namespace WindowsFormsApplication1
             }
             catch
             {
-                
+                MessageBox.Show("Ошибка отображения точки!");
             }
         }
         public double CombineTokGlub(int b1, int b2)
         {
             String strNumber = "";
             strNumber = b1.ToString() + "," + b2.ToString();
-            double d = Convert.ToDouble(strNumber);
+            // Read with the comma as the decimal separator, as on the Russian system the
+            // instrument's files are made for, whatever the current culture.
+            double d = Convert.ToDouble(strNumber, new System.Globalization.CultureInfo("ru-RU"));
             return d;
         }
     }

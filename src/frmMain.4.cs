@@ -51,8 +51,9 @@ namespace WindowsFormsApplication1
             try
             {
                 // The title is rebuilt from scratch on every click, so text left over from a
-                // previous point never accumulates.
+                // previous point never accumulates, and the previous point's warning goes.
                 chGrafik.Titles[0].Text = "Открыт файл " + openfilename;
+                chGrafik.Titles[1].Text = "";
                 #region Метки на маршруте
                 if (id == 1)
                 {
@@ -227,7 +228,7 @@ namespace WindowsFormsApplication1
                             if (markersC != null) markersC.Markers.Clear();
                             if (markers2 != null) markers2.Markers.Clear();
                             //Создание маркера
-                            if (markers2 != null) gMapControl1.Overlays.Remove(markersC);
+                            if (markersC != null) gMapControl1.Overlays.Remove(markersC);
                             markerC = new GMarkerGoogle(new PointLatLng(latitudeC_sr[Convert.ToInt32(posClickM2 - 1)], longitudeC_sr[Convert.ToInt32(posClickM2 - 1)]), new Bitmap(ff2));
                             markersC = new GMapOverlay("markersС2");
                             markerC.ToolTip = new GMapRoundedToolTip(markerC);
@@ -246,7 +247,7 @@ namespace WindowsFormsApplication1
                 }
                 #endregion
             }
-            catch { }
+            catch { MessageBox.Show("Ошибка отображения точки!"); }
         }
         #region функции
         private void openStritToolStripMenuItem_Click(object sender, EventArgs e)

@@ -38,8 +38,8 @@ namespace WindowsFormsApplication1
         {
             // Z counts fully decoded records and is the write index into every C array.
             int Z = 0;
-            // MinimizeBox is turned off while the build runs and is restored at the very end of a
-            // completed build.
+            // MinimizeBox is turned off while the build runs and is restored whenever the handler
+            // ends.
             MinimizeBox = false;
             try
             {
@@ -62,6 +62,7 @@ namespace WindowsFormsApplication1
             if (Glub == null)
             {
                 MessageBox.Show("Не с чем сравнивать! Выполните 'Данные -> Работа с файлом' и повотрите попытку.", "Сравнение", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MinimizeBox = true;
                 return;
             }
 
@@ -73,19 +74,22 @@ namespace WindowsFormsApplication1
             if (pashSave != "")
             {
             
-            // Clears the markers of the previous comparison and removes its overlay before
-            // rebuilding. Series 5–7 are emptied and re-enabled so the new survey replaces the old
-            // one.
+            // Clears the highlight marker and removes its overlay, and removes the previous
+            // comparison's overlays, one per point with the Id markers2, before rebuilding. Series
+            // 5–7 are emptied and re-enabled so the new survey replaces the old one.
             if (markers2 != null)
                 markers2.Markers.Clear();
 
             gMapControl1.Overlays.Remove(markers2);
+            foreach (GMapOverlay old in gMapControl1.Overlays.Where(o => o.Id == "markers2").ToList())
+                gMapControl1.Overlays.Remove(old);
             chGrafik.Series[5].Points.Clear();
             chGrafik.Series[6].Points.Clear();
             chGrafik.Series[7].Points.Clear();
             chGrafik.Series[5].Enabled = true;
             chGrafik.Series[6].Enabled = true;
             chGrafik.Series[7].Enabled = true;
+            posClickOldC = 0; posClickC = 0;
 
             int t = 0, i = 0, u = 0, v = 0 ,w=0;
 
@@ -131,12 +135,17 @@ namespace WindowsFormsApplication1
 
             w = buffer.Length;
 
-            // Files of 65 bytes or fewer are rejected before any record is decoded.
-            if (w <= 65)
+            // Files shorter than the header and one 70-byte record are rejected before any
+            // record is decoded.
+            if (w < 17 + 70)
             {
                 MessageBox.Show("Файл пуст. Точек не обнаружено!", "Запись", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MinimizeBox = true;
                 return;
             }
+            // No new load or comparison starts while this one is plotted.
+            ToolStripLoadF.Enabled = false;
+            ToolStripСompare.Enabled = false;
 
 
             while (t < buffer.Length-1)
@@ -337,7 +346,8 @@ namespace WindowsFormsApplication1
             }
 
             // The comparison route is built from the smoothed coordinates, drawn light green and 4
-            // wide, and starts hidden inside the markers overlay.
+            // wide, and starts hidden inside the markers overlay, in place of the previous one.
+            if (route2 != null) markers.Routes.Remove(route2);
             route2 = new GMapRoute(pointsRout2, "Rout2");
             route2.Stroke = new Pen(Color.LightGreen, 4);
             route2.IsVisible = false;
@@ -347,8 +357,10 @@ namespace WindowsFormsApplication1
                 SaveControl(pashSave);
                 MessageBox.Show("Построение закончено! Точек - " + latitudeC.Length.ToString(), "Чтение", MessageBoxButtons.OK, MessageBoxIcon.Information);
 
-                MinimizeBox = true;
+                ToolStripLoadF.Enabled = true;
+                ToolStripСompare.Enabled = true;
             }
+            MinimizeBox = true;
         }
 
         /// <summary>
@@ -466,9 +478,9 @@ namespace WindowsFormsApplication1
                         PrintHeight = PrintHeight / HeightRatio;
                     }
                 }
-                // The image is drawn from the page origin and stretched to exactly the margin
-                // width and height, so its aspect ratio follows the margins.
-                e.Graphics.DrawImage(bmp, 0, 0, e.MarginBounds.Width, e.MarginBounds.Height);
+                // The image is drawn from the margins' corner at the fitted size, so it keeps its
+                // aspect ratio.
+                e.Graphics.DrawImage(bmp, e.MarginBounds.Left, e.MarginBounds.Top, PrintWidth, PrintHeight);
 
                 // Disposing the bitmap releases print.jpg so the next page can write it again. Any
                 // failure in this block shows a message, and the page is sent without the image.

@@ -137,11 +137,19 @@ namespace WindowsFormsApplication1
            
             // Started on its own thread by the find-device handler, so discovery, which blocks
             // until the inquiry ends, and the sleeps don't freeze the UI; it writes only fields,
-            // never controls.
-            _cli = new BluetoothClient();
-            bluetoothDeviceInfos = _cli.DiscoverDevices();
-            deviceInfos.Clear();
-            deviceInfos = bluetoothDeviceInfos.ToList();
+            // never controls. With Bluetooth off it only says so, as the menu's search does.
+            try
+            {
+                _cli = new BluetoothClient();
+                bluetoothDeviceInfos = _cli.DiscoverDevices();
+                deviceInfos.Clear();
+                deviceInfos = bluetoothDeviceInfos.ToList();
+            }
+            catch
+            {
+                MessageBox.Show("Включите Bluetooth!");
+                return;
+            }
             
             // Every device carrying the fixed name is tried in discovery order. A failed Connect
             // is swallowed and the loop moves to the next match, while the first success breaks
@@ -203,7 +211,11 @@ namespace WindowsFormsApplication1
         {    //Поиск устройств
             // Same search as Connection, but on the UI thread, followed by the command handshake.
             // Any exception while creating the client or discovering devices ends the handler here
-            // with a message.
+            // with a message. A connection made before is closed first: the search makes a new
+            // one, which needs the handshake again.
+            if (_cli != null) _cli.Close();
+            Connect = false;
+            statusStrip1.BackColor = Color.Red;
             try
             {
                 _cli = new BluetoothClient();
@@ -280,8 +292,7 @@ namespace WindowsFormsApplication1
                         String strSend = "CONNECT";
                         try
                         {
-                            // Once Connect is true, later clicks skip the whole handshake and also
-                            // skip the not-found message below.
+                            // Connect is false here, since the search cleared it.
                             if (!Connect)
                             {
                                 // Sends CONNECT, waits 150 ms, and reads one reply into
@@ -347,9 +358,10 @@ namespace WindowsFormsApplication1
                         catch
                         {
                             // Any stream error closes the client and sleeps 2 s on the UI thread
-                            // before returning silently.
+                            // before returning with a message.
                             _cli.Close();
                             System.Threading.Thread.Sleep(2000);
+                            MessageBox.Show("Ошибка подключения. Повторите попытку подключения.");
                             return;
                         }
                         if (!Connect) MessageBox.Show("Прибор не найден!");
@@ -816,6 +828,7 @@ namespace WindowsFormsApplication1
                 {
                     bmp.Save(Name);
                 }
+                bmp.Dispose();
             }
             catch
             {

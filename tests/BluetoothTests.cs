@@ -46,7 +46,7 @@ namespace Tests
         {
             if (form != null) Ui.Close(form);
             Environment.SetEnvironmentVariable("K3_BLUETOOTH", null);
-            instrument.Kill();
+            if (!instrument.HasExited) instrument.Kill();
             instrument.WaitForExit();
             Directory.Delete(folder, true);
         }
@@ -138,6 +138,18 @@ namespace Tests
         }
 
         [Fact]
+        public void LinkLostDuringReadEndsTheConnection()
+        {
+            Connect();
+            instrument.Kill();
+            instrument.WaitForExit();
+            Ui.Click(form, "ReadToPCToolStripMenuItem");
+            Assert.Equal(new[] { "Связь с прибором потеряна! Подключите прибор заново." }, Ui.Messages);
+            Assert.False(Field<bool>("Connect"));
+            Assert.Equal(Color.Red, Field<StatusStrip>("statusStrip1").BackColor);
+        }
+
+        [Fact]
         public void WithoutInstrumentNothingConnects()
         {
             Environment.SetEnvironmentVariable("K3_BLUETOOTH", null);
@@ -156,6 +168,11 @@ namespace Tests
             Assert.Equal(1, pairingShown);
             Assert.False(Field<bool>("Connect"));
             Assert.False(Directory.Exists(Path.Combine(Environment.CurrentDirectory, "Trases")));
+
+            // The background search with the radio off tells so instead of failing its thread.
+            Environment.SetEnvironmentVariable("K3_BLUETOOTH", "off");
+            Ui.Run(() => form.Connection());
+            Assert.Equal("Включите Bluetooth!", Ui.Messages[Ui.Messages.Count - 1]);
         }
     }
 }

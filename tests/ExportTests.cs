@@ -62,6 +62,10 @@ namespace Tests
                 for (int i = 0; i < 3; i++)
                     Assert.Equal(Dlinna(form, lat[0], lng[0], lat[i], lng[i]), double.Parse(rows[i][6], CultureInfo.InvariantCulture));
                 Assert.True(double.Parse(rows[2][6], CultureInfo.InvariantCulture) > 1800);
+
+                // The KML export leaves en-US on the thread; a track loaded after it still reads depth 1,10 as 1.1.
+                Ui.Pick(form, "ToolStripLoadF", track);
+                Assert.Equal(1.1, Ui.Get<double[]>(form, "Glub")[0]);
             }
             finally { Ui.Close(form); }
         }

@@ -67,6 +67,11 @@ namespace Tests
                 Ui.Pick(form, "ToolStripLoadF", empty);
                 Assert.Equal("Файл пуст. Точек не обнаружено!", Ui.Messages.Single());
                 Assert.False(Ui.Get<bool>(form, "IsFileLoad"));
+
+                // A header and 69 bytes: no whole record either.
+                File.WriteAllBytes(empty, new byte[17 + 69]);
+                Ui.Pick(form, "ToolStripLoadF", empty);
+                Assert.Equal(new[] { "Файл пуст. Точек не обнаружено!", "Файл пуст. Точек не обнаружено!" }, Ui.Messages);
             }
             finally { Ui.Close(form); }
         }
@@ -105,6 +110,17 @@ namespace Tests
                 Assert.StartsWith("Точка № 3\nШирота ", chart.Titles[0].Text);
                 Assert.Equal(26, chart.Series[6].Points[2].MarkerSize);
                 Assert.Equal("ВНИМАНИЕ! Не достоверные данные. Работа с пром частотами.", chart.Titles[1].Text);
+                // The next point is not flagged, and the warning goes.
+                Ui.ClickMarker(form, "markers2", 2);
+                Assert.StartsWith("Точка № 2\n", chart.Titles[0].Text);
+                Assert.Equal("", chart.Titles[1].Text);
+
+                // A second comparison replaces the first on the map; a file with no whole record is refused.
+                Ui.Pick(form, "ToolStripСompare", Tsr.Write("2", "THIRD", Tsr.Line(3)));
+                Assert.Equal(3, Ui.Run(() => map.Overlays.Count(o => o.Id == "markers2")));
+                File.WriteAllBytes(Path.Combine("Trases", "2", "SHORT.TSR"), new byte[17 + 69]);
+                Ui.Pick(form, "ToolStripСompare", Path.Combine("Trases", "2", "SHORT.TSR"));
+                Assert.Equal("Файл пуст. Точек не обнаружено!", Ui.Messages.Last());
             }
             finally { Ui.Close(form); }
         }

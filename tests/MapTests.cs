@@ -39,7 +39,7 @@ namespace Tests
                 var map = Ui.Get<GMapControl>(form, "gMapControl1");
                 var expected = new[]
                 {
-                    (21, GMapProviders.GoogleMap), (8, (GMapProvider)YandexMapProvider.Instance), (21, GoogleSatelliteMapProvider.Instance),
+                    (21, GMapProviders.GoogleMap), (17, (GMapProvider)YandexMapProvider.Instance), (21, GoogleSatelliteMapProvider.Instance),
                     (21, GoogleHybridMapProvider.Instance), (17, YandexHybridMapProvider.Instance), (22, OpenStreetMapProvider.Instance)
                 };
                 for (int i = 0; i < Providers.Length; i++)
