@@ -44,13 +44,13 @@ namespace WindowsFormsApplication1
         /// with the user's default credentials is set on the static GMapProvider.WebProxy, so it
         /// applies to all providers.
         /// </summary>
-        private void GogleHibridetToolStripMenuItem_Click(object sender, EventArgs e)
+        private void googleHybridToolStripMenuItem_Click(object sender, EventArgs e)
         {
             googleMapToolStripMenuItem.Checked = false;
             yandexMapToolStripMenuItem.Checked = false;
-            openStritToolStripMenuItem.Checked = false;
-            google1MapToolStripMenuItem.Checked = false;
-            GogleHibridetToolStripMenuItem.Checked = true;
+            openStreetMapToolStripMenuItem.Checked = false;
+            googleSatelliteToolStripMenuItem.Checked = false;
+            googleHybridToolStripMenuItem.Checked = true;
             yandexHybridToolStripMenuItem.Checked = false;
             gMapControl1.CanDragMap = true;
             gMapControl1.DragButton = System.Windows.Forms.MouseButtons.Left;
@@ -674,9 +674,9 @@ namespace WindowsFormsApplication1
             // proxy are handled as for the Google layer.
             googleMapToolStripMenuItem.Checked = false;
             yandexMapToolStripMenuItem.Checked = false;
-            openStritToolStripMenuItem.Checked = false;
-            google1MapToolStripMenuItem.Checked = false;
-            GogleHibridetToolStripMenuItem.Checked = false;
+            openStreetMapToolStripMenuItem.Checked = false;
+            googleSatelliteToolStripMenuItem.Checked = false;
+            googleHybridToolStripMenuItem.Checked = false;
             yandexHybridToolStripMenuItem.Checked = true;
             gMapControl1.MinZoom = 1;
             gMapControl1.MaxZoom = 17;
@@ -731,7 +731,7 @@ namespace WindowsFormsApplication1
             else MessageBox.Show("Файл с трассой не открыт, либо включено сравнение файлов!", "Экспорт в Excel", MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
-        private void ToolStripExportExel_Click(object sender, EventArgs e)
+        private void ToolStripExportExcel_Click(object sender, EventArgs e)
         {
        
         }

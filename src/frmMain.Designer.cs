@@ -40,7 +40,7 @@ namespace WindowsFormsApplication1
             this.ToolStripLoadF = new System.Windows.Forms.ToolStripMenuItem();
             this.ToolStripСompare = new System.Windows.Forms.ToolStripMenuItem();
             this.ReadToPCToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.ToolStripExportExel = new System.Windows.Forms.ToolStripMenuItem();
+            this.ToolStripExportExcel = new System.Windows.Forms.ToolStripMenuItem();
             this.расстояниеМежду2ТочкамиToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.расстояниеОтНачальнойТочкиToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.экспортВgdbToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -52,11 +52,11 @@ namespace WindowsFormsApplication1
             this.предпросмотрСтраницыToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.картаToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.googleMapToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.google1MapToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.GogleHibridetToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.googleSatelliteToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.googleHybridToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.yandexMapToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.yandexHybridToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.openStritToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.openStreetMapToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.MenuRoutes = new System.Windows.Forms.ToolStripMenuItem();
             this.Menudel = new System.Windows.Forms.ToolStripMenuItem();
             this.графикToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -192,7 +192,7 @@ namespace WindowsFormsApplication1
             this.ToolStripLoadF,
             this.ToolStripСompare,
             this.ReadToPCToolStripMenuItem,
-            this.ToolStripExportExel,
+            this.ToolStripExportExcel,
             this.экспортВgdbToolStripMenuItem,
             this.kMLToolStripMenuItem,
             this.выходToolStripMenuItem});
@@ -217,14 +217,14 @@ namespace WindowsFormsApplication1
             this.ReadToPCToolStripMenuItem.Text = "Считать файлы с прибора";
             this.ReadToPCToolStripMenuItem.Click += new System.EventHandler(this.ReadToPCToolStripMenuItem_Click_1);
             // 
-            // ToolStripExportExel
+            // ToolStripExportExcel
             // 
-            this.ToolStripExportExel.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.ToolStripExportExcel.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.расстояниеМежду2ТочкамиToolStripMenuItem,
             this.расстояниеОтНачальнойТочкиToolStripMenuItem});
-            this.ToolStripExportExel.Name = "ToolStripExportExel";
-            this.ToolStripExportExel.Text = "Экспорт в Excel";
-            this.ToolStripExportExel.Click += new System.EventHandler(this.ToolStripExportExel_Click);
+            this.ToolStripExportExcel.Name = "ToolStripExportExcel";
+            this.ToolStripExportExcel.Text = "Экспорт в Excel";
+            this.ToolStripExportExcel.Click += new System.EventHandler(this.ToolStripExportExcel_Click);
             // 
             // расстояниеМежду2ТочкамиToolStripMenuItem
             // 
@@ -287,11 +287,11 @@ namespace WindowsFormsApplication1
             // 
             this.картаToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.googleMapToolStripMenuItem,
-            this.google1MapToolStripMenuItem,
-            this.GogleHibridetToolStripMenuItem,
+            this.googleSatelliteToolStripMenuItem,
+            this.googleHybridToolStripMenuItem,
             this.yandexMapToolStripMenuItem,
             this.yandexHybridToolStripMenuItem,
-            this.openStritToolStripMenuItem,
+            this.openStreetMapToolStripMenuItem,
             this.MenuRoutes,
             this.Menudel});
             this.картаToolStripMenuItem.Name = "картаToolStripMenuItem";
@@ -303,17 +303,17 @@ namespace WindowsFormsApplication1
             this.googleMapToolStripMenuItem.Text = "Google карта";
             this.googleMapToolStripMenuItem.Click += new System.EventHandler(this.googleMapToolStripMenuItem_Click);
             // 
-            // google1MapToolStripMenuItem
+            // googleSatelliteToolStripMenuItem
             // 
-            this.google1MapToolStripMenuItem.Name = "google1MapToolStripMenuItem";
-            this.google1MapToolStripMenuItem.Text = "Google спутник";
-            this.google1MapToolStripMenuItem.Click += new System.EventHandler(this.google1MapToolStripMenuItem_Click);
+            this.googleSatelliteToolStripMenuItem.Name = "googleSatelliteToolStripMenuItem";
+            this.googleSatelliteToolStripMenuItem.Text = "Google спутник";
+            this.googleSatelliteToolStripMenuItem.Click += new System.EventHandler(this.googleSatelliteToolStripMenuItem_Click);
             // 
-            // GogleHibridetToolStripMenuItem
+            // googleHybridToolStripMenuItem
             // 
-            this.GogleHibridetToolStripMenuItem.Name = "GogleHibridetToolStripMenuItem";
-            this.GogleHibridetToolStripMenuItem.Text = "Google гибрид";
-            this.GogleHibridetToolStripMenuItem.Click += new System.EventHandler(this.GogleHibridetToolStripMenuItem_Click);
+            this.googleHybridToolStripMenuItem.Name = "googleHybridToolStripMenuItem";
+            this.googleHybridToolStripMenuItem.Text = "Google гибрид";
+            this.googleHybridToolStripMenuItem.Click += new System.EventHandler(this.googleHybridToolStripMenuItem_Click);
             // 
             // yandexMapToolStripMenuItem
             // 
@@ -327,11 +327,11 @@ namespace WindowsFormsApplication1
             this.yandexHybridToolStripMenuItem.Text = "Яндекс гибрид";
             this.yandexHybridToolStripMenuItem.Click += new System.EventHandler(this.yandexHybridToolStripMenuItem_Click);
             // 
-            // openStritToolStripMenuItem
+            // openStreetMapToolStripMenuItem
             // 
-            this.openStritToolStripMenuItem.Name = "openStritToolStripMenuItem";
-            this.openStritToolStripMenuItem.Text = "OpenStreetMap";
-            this.openStritToolStripMenuItem.Click += new System.EventHandler(this.openStritToolStripMenuItem_Click);
+            this.openStreetMapToolStripMenuItem.Name = "openStreetMapToolStripMenuItem";
+            this.openStreetMapToolStripMenuItem.Text = "OpenStreetMap";
+            this.openStreetMapToolStripMenuItem.Click += new System.EventHandler(this.openStreetMapToolStripMenuItem_Click);
             // 
             // MenuRoutes
             // 

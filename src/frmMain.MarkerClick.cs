@@ -250,15 +250,15 @@ namespace WindowsFormsApplication1
             catch { MessageBox.Show("Ошибка отображения точки!"); }
         }
         #region функции
-        private void openStritToolStripMenuItem_Click(object sender, EventArgs e)
+        private void openStreetMapToolStripMenuItem_Click(object sender, EventArgs e)
         {
             // Only the OpenStreetMap item stays checked, so the menu shows a single active map
             // source.
             googleMapToolStripMenuItem.Checked = false;
             yandexMapToolStripMenuItem.Checked = false;
-            openStritToolStripMenuItem.Checked = true;
-            google1MapToolStripMenuItem.Checked = false;
-            GogleHibridetToolStripMenuItem.Checked = false;
+            openStreetMapToolStripMenuItem.Checked = true;
+            googleSatelliteToolStripMenuItem.Checked = false;
+            googleHybridToolStripMenuItem.Checked = false;
             yandexHybridToolStripMenuItem.Checked = false;
             gMapControl1.MinZoom = 1;
             gMapControl1.MaxZoom = 22;

@@ -96,9 +96,9 @@ namespace WindowsFormsApplication1
         {
             this.googleMapToolStripMenuItem.Checked = true;
             this.yandexMapToolStripMenuItem.Checked = false;
-            this.openStritToolStripMenuItem.Checked = false;
-            this.google1MapToolStripMenuItem.Checked = false;
-            this.GogleHibridetToolStripMenuItem.Checked = false;
+            this.openStreetMapToolStripMenuItem.Checked = false;
+            this.googleSatelliteToolStripMenuItem.Checked = false;
+            this.googleHybridToolStripMenuItem.Checked = false;
             this.yandexHybridToolStripMenuItem.Checked = false;
       
 
@@ -128,9 +128,9 @@ namespace WindowsFormsApplication1
         {
             this.googleMapToolStripMenuItem.Checked = false;
             this.yandexMapToolStripMenuItem.Checked = true;
-            this.openStritToolStripMenuItem.Checked = false;
-            this.google1MapToolStripMenuItem.Checked = false;
-            this.GogleHibridetToolStripMenuItem.Checked = false;
+            this.openStreetMapToolStripMenuItem.Checked = false;
+            this.googleSatelliteToolStripMenuItem.Checked = false;
+            this.googleHybridToolStripMenuItem.Checked = false;
             this.yandexHybridToolStripMenuItem.Checked = false;
             this.gMapControl1.MinZoom = 1;
             this.gMapControl1.MaxZoom = 17;
@@ -153,13 +153,13 @@ namespace WindowsFormsApplication1
         /// Differs from the Google handler only in using the satellite provider, with the proxy set
         /// after the provider.
         /// </summary>
-        private void google1MapToolStripMenuItem_Click(object sender, EventArgs e)
+        private void googleSatelliteToolStripMenuItem_Click(object sender, EventArgs e)
         {
             this.googleMapToolStripMenuItem.Checked = false;
             this.yandexMapToolStripMenuItem.Checked = false;
-            this.openStritToolStripMenuItem.Checked = false;
-            this.google1MapToolStripMenuItem.Checked = true;
-            this.GogleHibridetToolStripMenuItem.Checked = false;
+            this.openStreetMapToolStripMenuItem.Checked = false;
+            this.googleSatelliteToolStripMenuItem.Checked = true;
+            this.googleHybridToolStripMenuItem.Checked = false;
             this.yandexHybridToolStripMenuItem.Checked = false;
             this.gMapControl1.MinZoom = 1;
             this.gMapControl1.MaxZoom = 21;

@@ -165,7 +165,7 @@ namespace WindowsFormsApplication1
         private ToolStripStatusLabel lbStatusNowDot;
         private ToolStripMenuItem данныеToolStripMenuItem;
         private ToolStripMenuItem ReadToPCToolStripMenuItem;
-        private ToolStripMenuItem ToolStripExportExel;
+        private ToolStripMenuItem ToolStripExportExcel;
         private ToolStripMenuItem соединениеToolStripMenuItem;
         private ToolStripStatusLabel toolStripStatusLabel1;
         private ToolStripStatusLabel toolSNumber;
@@ -180,7 +180,7 @@ namespace WindowsFormsApplication1
         private ToolStripMenuItem toolStripMenuItem4;
         private ToolStripMenuItem ToolStripLoadF;
         private OpenFileDialog openFileDialog;
-        private ToolStripMenuItem openStritToolStripMenuItem;
+        private ToolStripMenuItem openStreetMapToolStripMenuItem;
         private ToolStripMenuItem ToolStripGlub;
         private Panel panel1;
         private GMapControl gMapControl1;
@@ -192,7 +192,7 @@ namespace WindowsFormsApplication1
         private ToolStripMenuItem toolStripMenuItem1;
         private ToolStripMenuItem опрограммеToolStripMenuItem;
         private ToolStripMenuItem помощьToolStripMenuItem;
-        private ToolStripMenuItem google1MapToolStripMenuItem;
+        private ToolStripMenuItem googleSatelliteToolStripMenuItem;
         private ToolStripMenuItem печатьToolStripMenuItem;
         private ToolStripMenuItem печатьToolStripMenuItem1;
         private ToolStripMenuItem настройкаToolStripMenuItem;
@@ -208,7 +208,7 @@ namespace WindowsFormsApplication1
         private ToolStripMenuItem максимальныйМасштабToolStripMenuItem;
         private ToolStripMenuItem масштабПоУмолчаниюToolStripMenuItem1;
         private ToolStripMenuItem grSetkaMenuItem;
-        private ToolStripMenuItem GogleHibridetToolStripMenuItem;
+        private ToolStripMenuItem googleHybridToolStripMenuItem;
         private ToolStripMenuItem yandexHybridToolStripMenuItem;
         private SerialPort serialPort1;
         private ToolStripStatusLabel toolCountFilePak;

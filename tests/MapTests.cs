@@ -14,7 +14,7 @@ namespace Tests
 {
     public class MapTests
     {
-        static readonly string[] Providers = { "googleMapToolStripMenuItem", "yandexMapToolStripMenuItem", "google1MapToolStripMenuItem", "GogleHibridetToolStripMenuItem", "yandexHybridToolStripMenuItem", "openStritToolStripMenuItem" };
+        static readonly string[] Providers = { "googleMapToolStripMenuItem", "yandexMapToolStripMenuItem", "googleSatelliteToolStripMenuItem", "googleHybridToolStripMenuItem", "yandexHybridToolStripMenuItem", "openStreetMapToolStripMenuItem" };
 
         /// <summary>Opens the window and loads a five-point track whose points lie far apart on the map.</summary>
         static frmMain Load()
