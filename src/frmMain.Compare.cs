@@ -400,15 +400,15 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// On resize, the handlers of whichever of toolStripMenuItem4 and toolStripMenuItem5 are
-        /// checked are run again.
+        /// On resize, the handlers of whichever of mapBesideChartToolStripMenuItem and
+        /// mapOverChartToolStripMenuItem are checked are run again.
         /// </summary>
         private void frmMain_SizeChanged(object sender, EventArgs e)
         {
-            if (toolStripMenuItem4.Checked == true)
-                toolStripMenuItem4_Click(sender, e);
-            if (toolStripMenuItem5.Checked == true)
-                toolStripMenuItem5_Click(sender, e);
+            if (mapBesideChartToolStripMenuItem.Checked == true)
+                mapBesideChartToolStripMenuItem_Click(sender, e);
+            if (mapOverChartToolStripMenuItem.Checked == true)
+                mapOverChartToolStripMenuItem_Click(sender, e);
         }
 
         private void помощьToolStripMenuItem_Click(object sender, EventArgs e)

@@ -73,11 +73,11 @@ namespace WindowsFormsApplication1
             this.соединениеToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.newBluetoothToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.окноToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem2 = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem3 = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem4 = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem5 = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.mapOnlyToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.chartOnlyToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.mapBesideChartToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.mapOverChartToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.справкаToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.помощьToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.проверитьОбновлениеToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.опрограммеToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -179,7 +179,7 @@ namespace WindowsFormsApplication1
             this.графикToolStripMenuItem,
             this.соединениеToolStripMenuItem,
             this.окноToolStripMenuItem,
-            this.toolStripMenuItem1});
+            this.справкаToolStripMenuItem});
             this.menuStrip1.Location = new System.Drawing.Point(0, 0);
             this.menuStrip1.Name = "menuStrip1";
             this.menuStrip1.Size = new System.Drawing.Size(1184, 24);
@@ -436,45 +436,45 @@ namespace WindowsFormsApplication1
             // окноToolStripMenuItem
             // 
             this.окноToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.toolStripMenuItem2,
-            this.toolStripMenuItem3,
-            this.toolStripMenuItem4,
-            this.toolStripMenuItem5});
+            this.mapOnlyToolStripMenuItem,
+            this.chartOnlyToolStripMenuItem,
+            this.mapBesideChartToolStripMenuItem,
+            this.mapOverChartToolStripMenuItem});
             this.окноToolStripMenuItem.Name = "окноToolStripMenuItem";
             this.окноToolStripMenuItem.Text = "Окно";
             // 
-            // toolStripMenuItem2
+            // mapOnlyToolStripMenuItem
             // 
-            this.toolStripMenuItem2.Name = "toolStripMenuItem2";
-            this.toolStripMenuItem2.Text = "Карта";
-            this.toolStripMenuItem2.Click += new System.EventHandler(this.toolStripMenuItem2_Click);
+            this.mapOnlyToolStripMenuItem.Name = "mapOnlyToolStripMenuItem";
+            this.mapOnlyToolStripMenuItem.Text = "Карта";
+            this.mapOnlyToolStripMenuItem.Click += new System.EventHandler(this.mapOnlyToolStripMenuItem_Click);
             // 
-            // toolStripMenuItem3
+            // chartOnlyToolStripMenuItem
             // 
-            this.toolStripMenuItem3.Name = "toolStripMenuItem3";
-            this.toolStripMenuItem3.Text = "График";
-            this.toolStripMenuItem3.Click += new System.EventHandler(this.toolStripMenuItem3_Click);
+            this.chartOnlyToolStripMenuItem.Name = "chartOnlyToolStripMenuItem";
+            this.chartOnlyToolStripMenuItem.Text = "График";
+            this.chartOnlyToolStripMenuItem.Click += new System.EventHandler(this.chartOnlyToolStripMenuItem_Click);
             // 
-            // toolStripMenuItem4
+            // mapBesideChartToolStripMenuItem
             // 
-            this.toolStripMenuItem4.Name = "toolStripMenuItem4";
-            this.toolStripMenuItem4.Text = "Карта и график рядом";
-            this.toolStripMenuItem4.Click += new System.EventHandler(this.toolStripMenuItem4_Click);
+            this.mapBesideChartToolStripMenuItem.Name = "mapBesideChartToolStripMenuItem";
+            this.mapBesideChartToolStripMenuItem.Text = "Карта и график рядом";
+            this.mapBesideChartToolStripMenuItem.Click += new System.EventHandler(this.mapBesideChartToolStripMenuItem_Click);
             // 
-            // toolStripMenuItem5
+            // mapOverChartToolStripMenuItem
             // 
-            this.toolStripMenuItem5.Name = "toolStripMenuItem5";
-            this.toolStripMenuItem5.Text = "Карта над графиком";
-            this.toolStripMenuItem5.Click += new System.EventHandler(this.toolStripMenuItem5_Click);
+            this.mapOverChartToolStripMenuItem.Name = "mapOverChartToolStripMenuItem";
+            this.mapOverChartToolStripMenuItem.Text = "Карта над графиком";
+            this.mapOverChartToolStripMenuItem.Click += new System.EventHandler(this.mapOverChartToolStripMenuItem_Click);
             // 
-            // toolStripMenuItem1
+            // справкаToolStripMenuItem
             // 
-            this.toolStripMenuItem1.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.справкаToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.помощьToolStripMenuItem,
             this.проверитьОбновлениеToolStripMenuItem,
             this.опрограммеToolStripMenuItem});
-            this.toolStripMenuItem1.Name = "toolStripMenuItem1";
-            this.toolStripMenuItem1.Text = "Справка";
+            this.справкаToolStripMenuItem.Name = "справкаToolStripMenuItem";
+            this.справкаToolStripMenuItem.Text = "Справка";
             // 
             // помощьToolStripMenuItem
             // 

@@ -203,12 +203,12 @@ namespace WindowsFormsApplication1
         /// The four layout items are also a radio group. This one shows panel1 alone, filling the
         /// form.
         /// </summary>
-        private void toolStripMenuItem2_Click(object sender, EventArgs e)
+        private void mapOnlyToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            this.toolStripMenuItem2.Checked = true;
-            this.toolStripMenuItem3.Checked = false;
-            this.toolStripMenuItem4.Checked = false;
-            this.toolStripMenuItem5.Checked = false;
+            this.mapOnlyToolStripMenuItem.Checked = true;
+            this.chartOnlyToolStripMenuItem.Checked = false;
+            this.mapBesideChartToolStripMenuItem.Checked = false;
+            this.mapOverChartToolStripMenuItem.Checked = false;
             this.Refresh();
             this.panel1.Visible = true;
             this.panel2.Visible = false;
@@ -218,12 +218,12 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Shows panel2 alone, filling the form.
         /// </summary>
-        private void toolStripMenuItem3_Click(object sender, EventArgs e)
+        private void chartOnlyToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            this.toolStripMenuItem2.Checked = false;
-            this.toolStripMenuItem3.Checked = true;
-            this.toolStripMenuItem4.Checked = false;
-            this.toolStripMenuItem5.Checked = false;
+            this.mapOnlyToolStripMenuItem.Checked = false;
+            this.chartOnlyToolStripMenuItem.Checked = true;
+            this.mapBesideChartToolStripMenuItem.Checked = false;
+            this.mapOverChartToolStripMenuItem.Checked = false;
             this.Refresh();
             this.panel1.Visible = false;
             this.panel2.Visible = true;
@@ -235,12 +235,12 @@ namespace WindowsFormsApplication1
         /// Puts the panels side by side. Each width is set to half the form before docking, and
         /// Left and Right docking keep that width.
         /// </summary>
-        private void toolStripMenuItem4_Click(object sender, EventArgs e)
+        private void mapBesideChartToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            this.toolStripMenuItem2.Checked = false;
-            this.toolStripMenuItem3.Checked = false;
-            this.toolStripMenuItem4.Checked = true;
-            this.toolStripMenuItem5.Checked = false;
+            this.mapOnlyToolStripMenuItem.Checked = false;
+            this.chartOnlyToolStripMenuItem.Checked = false;
+            this.mapBesideChartToolStripMenuItem.Checked = true;
+            this.mapOverChartToolStripMenuItem.Checked = false;
             this.Refresh();
             this.panel1.Visible = true;
             this.panel2.Visible = true;
@@ -254,12 +254,12 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Stacks the panels top and bottom, each set to half the form height before docking.
         /// </summary>
-        private void toolStripMenuItem5_Click(object sender, EventArgs e)
+        private void mapOverChartToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            this.toolStripMenuItem2.Checked = false;
-            this.toolStripMenuItem3.Checked = false;
-            this.toolStripMenuItem4.Checked = false;
-            this.toolStripMenuItem5.Checked = true;
+            this.mapOnlyToolStripMenuItem.Checked = false;
+            this.chartOnlyToolStripMenuItem.Checked = false;
+            this.mapBesideChartToolStripMenuItem.Checked = false;
+            this.mapOverChartToolStripMenuItem.Checked = true;
             this.Refresh();
             this.panel1.Visible = true;
             this.panel2.Visible = true;

@@ -175,9 +175,9 @@ namespace WindowsFormsApplication1
         private ToolStripStatusLabel toolStripStatusLabel4;
         private ToolStripStatusLabel toolCountFile;
         private ToolStripMenuItem окноToolStripMenuItem;
-        private ToolStripMenuItem toolStripMenuItem2;
-        private ToolStripMenuItem toolStripMenuItem3;
-        private ToolStripMenuItem toolStripMenuItem4;
+        private ToolStripMenuItem mapOnlyToolStripMenuItem;
+        private ToolStripMenuItem chartOnlyToolStripMenuItem;
+        private ToolStripMenuItem mapBesideChartToolStripMenuItem;
         private ToolStripMenuItem ToolStripLoadF;
         private OpenFileDialog openFileDialog;
         private ToolStripMenuItem openStreetMapToolStripMenuItem;
@@ -188,8 +188,8 @@ namespace WindowsFormsApplication1
         private ToolStripMenuItem ToolStripСompare;
         private ToolStripMenuItem выходToolStripMenuItem;
         private ToolStripMenuItem ToolStripLegenda;
-        private ToolStripMenuItem toolStripMenuItem5;
-        private ToolStripMenuItem toolStripMenuItem1;
+        private ToolStripMenuItem mapOverChartToolStripMenuItem;
+        private ToolStripMenuItem справкаToolStripMenuItem;
         private ToolStripMenuItem опрограммеToolStripMenuItem;
         private ToolStripMenuItem помощьToolStripMenuItem;
         private ToolStripMenuItem googleSatelliteToolStripMenuItem;
@@ -390,8 +390,8 @@ namespace WindowsFormsApplication1
             }
             // The check is set before its click handler is called, so the handler sees the item as
             // already checked.
-            toolStripMenuItem4.Checked = true;
-            toolStripMenuItem4_Click(sender, e);
+            mapBesideChartToolStripMenuItem.Checked = true;
+            mapBesideChartToolStripMenuItem_Click(sender, e);
             System.Globalization.NumberFormatInfo mynfi = new System.Globalization.NumberFormatInfo();
             mynfi.NumberDecimalSeparator = ".";
             // The map is dragged with the left button.

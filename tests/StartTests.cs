@@ -26,7 +26,7 @@ namespace Tests
                 Assert.False(chart.Series[4].Enabled);
                 Assert.True(Ui.Get<ToolStripMenuItem>(form, "googleMapToolStripMenuItem").Checked);
                 Assert.False(Ui.Get<ToolStripMenuItem>(form, "yandexMapToolStripMenuItem").Checked);
-                Assert.True(Ui.Get<ToolStripMenuItem>(form, "toolStripMenuItem4").Checked);
+                Assert.True(Ui.Get<ToolStripMenuItem>(form, "mapBesideChartToolStripMenuItem").Checked);
                 Assert.Equal(DockStyle.Left, Ui.Get<Panel>(form, "panel1").Dock);
                 Assert.Equal(DockStyle.Right, Ui.Get<Panel>(form, "panel2").Dock);
                 Assert.False(Ui.Get<ToolStripMenuItem>(form, "ToolStripGlub").Enabled);
@@ -43,20 +43,20 @@ namespace Tests
             {
                 var map = Ui.Get<Panel>(form, "panel1");
                 var chart = Ui.Get<Panel>(form, "panel2");
-                Ui.Click(form, "toolStripMenuItem2");
+                Ui.Click(form, "mapOnlyToolStripMenuItem");
                 Assert.True(map.Visible && !chart.Visible && map.Dock == DockStyle.Fill);
-                Ui.Click(form, "toolStripMenuItem3");
+                Ui.Click(form, "chartOnlyToolStripMenuItem");
                 Assert.True(!map.Visible && chart.Visible && chart.Dock == DockStyle.Fill);
-                Ui.Click(form, "toolStripMenuItem5");
+                Ui.Click(form, "mapOverChartToolStripMenuItem");
                 Assert.True(map.Visible && chart.Visible && map.Dock == DockStyle.Top && chart.Dock == DockStyle.Bottom);
                 Assert.Equal(Ui.Run(() => form.Height) / 2, map.Height);
                 Ui.Run(() => form.Height = 600);
                 Assert.Equal(300, map.Height);
-                Ui.Click(form, "toolStripMenuItem4");
+                Ui.Click(form, "mapBesideChartToolStripMenuItem");
                 Assert.True(map.Dock == DockStyle.Left && chart.Dock == DockStyle.Right);
                 Assert.Equal(Ui.Run(() => form.Width) / 2, map.Width);
-                Assert.True(Ui.Get<ToolStripMenuItem>(form, "toolStripMenuItem4").Checked);
-                Assert.False(Ui.Get<ToolStripMenuItem>(form, "toolStripMenuItem5").Checked);
+                Assert.True(Ui.Get<ToolStripMenuItem>(form, "mapBesideChartToolStripMenuItem").Checked);
+                Assert.False(Ui.Get<ToolStripMenuItem>(form, "mapOverChartToolStripMenuItem").Checked);
             }
             finally { Ui.Close(form); }
         }
