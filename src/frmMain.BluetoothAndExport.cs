@@ -1,11 +1,11 @@
 /*
  * Switches the map provider, talks to the instrument over Bluetooth and a serial port, exports the
  * surveyed points to gdb and KML files, and handles chart clicks and printing. Serial handlers
- * append raw frames to the shared list arw and set tmp to 1 to mark that a transfer is complete. A
- * Bluetooth search fills _cli, device and ep; the menu handler then runs a text handshake that
- * fills the status-bar labels and sets Connect. Both exports walk longitude_sr, latitude_sr,
- * Glub_sr, H_Pole and Tok_sr with one shared index, and they run only when IsFileLoad is set and
- * Compare is clear.
+ * append raw frames to the shared packets list and set lastPacket to 1 to mark that a transfer is
+ * complete. A Bluetooth search fills _cli, device and ep; the menu handler then runs a text
+ * handshake that fills the status-bar labels and sets Connect. Both exports walk longitude_sr,
+ * latitude_sr, Glub_sr, H_Pole and Tok_sr with one shared index, and they run only when IsFileLoad
+ * is set and Compare is clear.
  */
 using System;
 using System.Data;
@@ -70,8 +70,9 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Reads exactly 65 bytes per event, and ReadByte blocks until each byte arrives, so the
         /// handler waits for a full frame even if the event fired after fewer bytes. Every frame is
-        /// appended to arw. A last byte below 64 marks the final packet and also sets tmp to 1. For
-        /// example, a frame ending in 0x40 or higher is appended and tmp is left unchanged.
+        /// appended to packets. A last byte below 64 marks the final packet and also sets lastPacket
+        /// to 1. For example, a frame ending in 0x40 or higher is appended and lastPacket is left
+        /// unchanged.
         /// </summary>
         private void serialPort1_DataReceived(object sender, System.IO.Ports.SerialDataReceivedEventArgs e)
         {
@@ -83,13 +84,13 @@ namespace WindowsFormsApplication1
 
             if (buff[64] < 64) //Если последний пакет
             {
-                arw.Add(buff);
-                tmp = 1;
+                packets.Add(buff);
+                lastPacket = 1;
             }
 
             else
             {
-                arw.Add(buff);
+                packets.Add(buff);
             }
 
         }
@@ -99,15 +100,15 @@ namespace WindowsFormsApplication1
         /// </summary>
         private void DataRead(object sender, System.IO.Ports.SerialDataReceivedEventArgs e)
         {
-            // Reads a fixed 20-byte frame and always sets tmp afterwards, with no last-packet test
-            // as in the 65-byte handler.
+            // Reads a fixed 20-byte frame and always sets lastPacket afterwards, with no last-packet
+            // test as in the 65-byte handler.
             byte[] buff = new byte[4+16];
             for (int i = 0; i < buff.Length; i++)
             {
                 buff[i] = (byte)serialPort1.ReadByte();
             }
-            arw.Add(buff);
-            tmp = 1;
+            packets.Add(buff);
+            lastPacket = 1;
         }
 
         private void bluetoothToolStripMenuItem_Click(object sender, EventArgs e)

@@ -177,9 +177,9 @@ namespace WindowsFormsApplication1
                                 // handler.
                                 latitudeMouseClick = latitude_sr[(Convert.ToInt32(posClick) - 1)];
                                 longitudeMouseClick = longitude_sr[(Convert.ToInt32(posClick) - 1)];
-                                // A new bitmap is made from ff2 for each marker, and the marker's
-                                // Tag keeps the one-based point number.
-                                marker2 = new GMap.NET.WindowsForms.Markers.GMarkerGoogle(new PointLatLng(latitude_sr[(Convert.ToInt32(posClick) - 1)], longitude_sr[(Convert.ToInt32(posClick) - 1)]), new Bitmap(ff2));
+                                // A new bitmap is made from redMarkerFile for each marker, and the
+                                // marker's Tag keeps the one-based point number.
+                                marker2 = new GMap.NET.WindowsForms.Markers.GMarkerGoogle(new PointLatLng(latitude_sr[(Convert.ToInt32(posClick) - 1)], longitude_sr[(Convert.ToInt32(posClick) - 1)]), new Bitmap(redMarkerFile));
                                 marker2.Tag = posClick;
                                 // A fresh overlay replaces the removed one and holds only this
                                 // single marker.
@@ -192,7 +192,7 @@ namespace WindowsFormsApplication1
 
                                 if (!tochkPoisk && findPixelOld)
                                 {
-                                    markerErorr = new GMap.NET.WindowsForms.Markers.GMarkerGoogle(new PointLatLng(latitude_sr[(Convert.ToInt32(posClick) - 1)], longitude_sr[(Convert.ToInt32(posClick) - 1)]), new Bitmap(ff2));
+                                    markerErorr = new GMap.NET.WindowsForms.Markers.GMarkerGoogle(new PointLatLng(latitude_sr[(Convert.ToInt32(posClick) - 1)], longitude_sr[(Convert.ToInt32(posClick) - 1)]), new Bitmap(redMarkerFile));
                                     markersErorr.Markers.Add(markerErorr);
                                     gMapControl1.Overlays.Add(markersErorr);
                                     markersErorr.Markers.Add(markerErorr);
@@ -283,7 +283,7 @@ namespace WindowsFormsApplication1
                                     gMapControl1.Overlays.Remove(markersC);
                                 // The marker is tagged with the one-based comparison point number,
                                 // and its tooltip labels it as the old file.
-                                markerC = new GMap.NET.WindowsForms.Markers.GMarkerGoogle(new PointLatLng(latitudeC_sr[(Convert.ToInt32(posClickC) - 1)], longitudeC_sr[(Convert.ToInt32(posClickC) - 1)]), new Bitmap(ff2));
+                                markerC = new GMap.NET.WindowsForms.Markers.GMarkerGoogle(new PointLatLng(latitudeC_sr[(Convert.ToInt32(posClickC) - 1)], longitudeC_sr[(Convert.ToInt32(posClickC) - 1)]), new Bitmap(redMarkerFile));
                                 markerC.Tag = posClickC;
                                 markersC = new GMapOverlay("markersC2");
                                 markerC.ToolTip = new GMapRoundedToolTip(markerC);

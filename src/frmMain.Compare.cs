@@ -305,7 +305,7 @@ namespace WindowsFormsApplication1
                     // Each plotted point creates its own overlay holding one marker, tagged with a
                     // running number starting at 1.
                     markersC = new GMapOverlay("markers2");
-                    markerC = new GMarkerGoogle(new GMap.NET.PointLatLng(latitudeC_sr[z], longitudeC_sr[z]), new Bitmap(ff3));
+                    markerC = new GMarkerGoogle(new GMap.NET.PointLatLng(latitudeC_sr[z], longitudeC_sr[z]), new Bitmap(greenMarkerFile));
                     markerC.Tag = markerindeks;
 
                     markerindeks++;

@@ -131,7 +131,7 @@ namespace WindowsFormsApplication1
                             // The highlight marker is placed at the clicked point's coordinates
                             // and gets no Tag. It is rebuilt in a new overlay each time, after the
                             // old overlay is cleared and removed, so only one highlight is shown.
-                            marker2 = new GMarkerGoogle(new PointLatLng(latitude_sr[Convert.ToInt32(posClickM1 - 1)], longitude_sr[Convert.ToInt32(posClickM1 - 1)]), new Bitmap(ff2));
+                            marker2 = new GMarkerGoogle(new PointLatLng(latitude_sr[Convert.ToInt32(posClickM1 - 1)], longitude_sr[Convert.ToInt32(posClickM1 - 1)]), new Bitmap(redMarkerFile));
                             // This overlay id falls into the route-2 case of the switch, and the
                             // untagged marker converts to 0, so clicking the highlight itself
                             // changes nothing.
@@ -229,7 +229,7 @@ namespace WindowsFormsApplication1
                             if (markers2 != null) markers2.Markers.Clear();
                             //Создание маркера
                             if (markersC != null) gMapControl1.Overlays.Remove(markersC);
-                            markerC = new GMarkerGoogle(new PointLatLng(latitudeC_sr[Convert.ToInt32(posClickM2 - 1)], longitudeC_sr[Convert.ToInt32(posClickM2 - 1)]), new Bitmap(ff2));
+                            markerC = new GMarkerGoogle(new PointLatLng(latitudeC_sr[Convert.ToInt32(posClickM2 - 1)], longitudeC_sr[Convert.ToInt32(posClickM2 - 1)]), new Bitmap(redMarkerFile));
                             markersC = new GMapOverlay("markersС2");
                             markerC.ToolTip = new GMapRoundedToolTip(markerC);
                             markerC.ToolTipText = "Точка: " + Convert.ToString(posClickM2);

@@ -1,8 +1,8 @@
 /*
  * Downloads logged track files from a connected device and loads a saved track file for display on
  * the map and the charts. The download handler sends FILE,n for each file over the stream taken
- * from _cli and collects 65-byte packets in the shared list arw until a short packet arrives. It
- * then writes their payload under Trases\SNumber. The load handler reads a .TSR file, skips its
+ * from _cli and collects 65-byte packets in the shared packets list until a short packet arrives.
+ * It then writes their payload under Trases\SNumber. The load handler reads a .TSR file, skips its
  * 17-byte header, and decodes 70-byte records into the coordinate, depth, current and field
  * arrays. It then smooths them, adds a marker per point and a hidden route to the map, and plots
  * depth, current and field on chGrafik. The other handlers switch map providers, panel layouts and
@@ -308,9 +308,9 @@ namespace WindowsFormsApplication1
                     str = str + "," + i.ToString();
                     bufWriteCMD = Encoding.ASCII.GetBytes(str);
                     stream.Write(bufWriteCMD, 0, bufWriteCMD.Length);
-                    // tmp is never changed inside this loop, so it ends only through the break on
-                    // a short packet.
-                    tmp = 0;
+                    // lastPacket is never changed inside this loop, so it ends only through the break
+                    // on a short packet.
+                    lastPacket = 0;
                     do
                     {
                         int j = 0;
@@ -331,23 +331,23 @@ namespace WindowsFormsApplication1
                         // therefore needs one more packet with a smaller count, such as 0.
                         if (buffer[64] < 64)
                         {
-                            arw.Add(buffer);
-                            toolCountFilePak.Text = "Пакеты файла: " + arw.Count.ToString();
+                            packets.Add(buffer);
+                            toolCountFilePak.Text = "Пакеты файла: " + packets.Count.ToString();
                             // DoEvents lets the packet counter repaint while the UI thread is busy
                             // reading.
                             Application.DoEvents();
                             break;
                         }
-                        arw.Add(buffer);
-                        toolCountFilePak.Text = "Пакеты файла: " + arw.Count.ToString();
+                        packets.Add(buffer);
+                        toolCountFilePak.Text = "Пакеты файла: " + packets.Count.ToString();
                         Application.DoEvents();
-                    } while (tmp != 1);
+                    } while (lastPacket != 1);
                     string S = "";
-                    if (arw.Count != 0)
+                    if (packets.Count != 0)
                     {
                         // Only the first packet is checked. If it starts with ERROR!, nothing is
                         // saved for this number.
-                        var CHH = System.Text.Encoding.ASCII.GetString(arw[0], 0, 64);
+                        var CHH = System.Text.Encoding.ASCII.GetString(packets[0], 0, 64);
                         for (int j = 0; j < 6; j++)
                         {
                             S = S + CHH[j].ToString();
@@ -371,7 +371,7 @@ namespace WindowsFormsApplication1
                             string baseDir = dirInfo.FullName.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
                             if (!fullName.StartsWith(baseDir, StringComparison.OrdinalIgnoreCase))
                             {
-                                arw.Clear();
+                                packets.Clear();
                                 MessageBox.Show("Ошибка чтения файла №" + i.ToString());
                                 continue;
                             }
@@ -379,22 +379,22 @@ namespace WindowsFormsApplication1
                             {
                                 // Writes only the valid bytes of each packet: counts 64, 64 and 22
                                 // give a 150-byte file.
-                                for (int j = 0; j < arw.Count; j++)
+                                for (int j = 0; j < packets.Count; j++)
                                 {
-                                    var aaq = (byte)arw[j].Last();
-                                    fileStream.Write(arw[j], 0, aaq);
+                                    var aaq = (byte)packets[j].Last();
+                                    fileStream.Write(packets[j], 0, aaq);
                                 }
                                 fileStream.Close();
-                                // arw is shared across files and must be empty before the next
+                                // packets is shared across files and must be empty before the next
                                 // request, so every branch clears it.
-                                arw.Clear();
+                                packets.Clear();
 
                             }
                             toolProgressBar.Value = i;
                         }
                         else
                         {
-                            arw.Clear();
+                            packets.Clear();
                             MessageBox.Show("Ошибка чтения файла №" + i.ToString());
                         }
                     }
@@ -404,7 +404,7 @@ namespace WindowsFormsApplication1
                 {
                     // The link was lost: the files saved so far stay, and the connection is
                     // closed as after a full download.
-                    arw.Clear();
+                    packets.Clear();
                     stream.Close();
                     statusStrip1.BackColor = Color.Red;
                     Connect = false;
@@ -633,7 +633,7 @@ namespace WindowsFormsApplication1
                             // Each marker gets its own overlay named markers1. The markers field
                             // ends up holding the last one.
                             markers = new GMapOverlay("markers1");
-                            marker = new GMarkerGoogle(new PointLatLng(latitude_sr[j], longitude_sr[j]), new Bitmap(ff));
+                            marker = new GMarkerGoogle(new PointLatLng(latitude_sr[j], longitude_sr[j]), new Bitmap(blueMarkerFile));
                             // Tags run 1, 2, 3… over the plotted points only.
                             marker.Tag = markerindeks;
                             markerindeks = markerindeks + 1;

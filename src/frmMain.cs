@@ -47,10 +47,10 @@ namespace WindowsFormsApplication1
         /// </summary>
         public SerialPort sp = new SerialPort();
         public string ComPort = "COM18";
-        private int tmp = 0;
+        private int lastPacket = 0;
         private bool Connect = false;
         List<Byte[]> data = new List<Byte[]>();
-        List<Byte[]> arw = new List<Byte[]>();
+        List<Byte[]> packets = new List<Byte[]>();
         /// <summary>
         /// These are fixed 64-byte command buffers, allocated once and zero-filled by the runtime.
         /// </summary>
@@ -103,10 +103,10 @@ namespace WindowsFormsApplication1
         private bool Compare = false;
         private bool analizGraf = false;
         /// <summary>
-        /// CarDir is read once, when the field initializers run at construction, so later changes
+        /// CurDir is read once, when the field initializers run at construction, so later changes
         /// to the process working directory do not move the resource paths built from it.
         /// </summary>
-        string CarDir = Environment.CurrentDirectory;
+        string CurDir = Environment.CurrentDirectory;
         private InTheHand.Net.Sockets.BluetoothClient _cli;        
         InTheHand.Net.Sockets.BluetoothDeviceInfo device = null;
         private BluetoothDeviceInfo[] bluetoothDeviceInfos;
@@ -118,13 +118,13 @@ namespace WindowsFormsApplication1
         /// </summary>
         private Guid serviceClass = BluetoothService.SerialPort;
         /// <summary>
-        /// The marker paths are relative until Load prepends CarDir. For example, a CarDir of
-        /// C:\App turns ff into C:\App/Marker/BlueMarker.png. Forward slashes, which Windows
-        /// reads too, because GDI+ under Mono reads no backslash.
+        /// The marker paths are relative until Load prepends CurDir. For example, a CurDir of
+        /// C:\App turns blueMarkerFile into C:\App/Marker/BlueMarker.png. Forward slashes, which
+        /// Windows reads too, because GDI+ under Mono reads no backslash.
         /// </summary>
-        string ff = @"/Marker/BlueMarker.png";
-        string ff2 = @"/Marker/RedMarker.png";
-        string ff3 = @"/Marker/GreenMarker.png";
+        string blueMarkerFile = @"/Marker/BlueMarker.png";
+        string redMarkerFile = @"/Marker/RedMarker.png";
+        string greenMarkerFile = @"/Marker/GreenMarker.png";
         string saveXl = "";
         string path = "";
         private int i = 0;
@@ -239,11 +239,11 @@ namespace WindowsFormsApplication1
         private void frmMain_Load(object sender, EventArgs e)
         {
             // Each path is prefixed exactly once here, so running this handler a second time would
-            // prepend CarDir twice.
-            path = CarDir + path;
-            ff = CarDir + ff;
-            ff2 = CarDir + ff2;
-            ff3 = CarDir + ff3;
+            // prepend CurDir twice.
+            path = CurDir + path;
+            blueMarkerFile = CurDir + blueMarkerFile;
+            redMarkerFile = CurDir + redMarkerFile;
+            greenMarkerFile = CurDir + greenMarkerFile;
             // A failure while reading the version or writing the file only shows a message, and
             // the rest of Load still runs.
             try
