@@ -416,14 +416,14 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// Writes one binary waypoint record per survey point, after the fixed Write block and
+        /// Writes one binary waypoint record per survey point, after the fixed FileHeader block and
         /// before Footer. The file name is pashGet with every "TSR" replaced by "gdb", placed in
         /// the current directory. Each record is a 5-byte header followed by fields in the fixed
         /// order below.
         /// </summary>
         private void экспортВgdbToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            char[] Write ={ 'M', 's', 'R', 'c', 'f', '\0', '\x02', '\0', '\0', '\0', 'D', 'm', '\0',
+            char[] FileHeader ={ 'M', 's', 'R', 'c', 'f', '\0', '\x02', '\0', '\0', '\0', 'D', 'm', '\0',
                 '\x1b', '\0', '\0', '\0', 'A', 'h', '\x02', 's', 'q', 'a', '\0', 'O', 'c', 't',
                 ' ', '1', '4', ' ', '2', '0', '1', '0', '\0', '0', '8', ':', '3',
                 '3', ':', '4', '5', '\0', 'M', 'a', 'p', 'S', 'o', 'u', 'r', 'c',
@@ -437,25 +437,25 @@ namespace WindowsFormsApplication1
                 // FileMode.Create truncates an existing file of the same name.
                 FileStream fs = new FileStream(Environment.CurrentDirectory + "/" + PashSave, FileMode.Create);
                 StreamWriter sw = new StreamWriter(fs);
-                fs.Write(Encoding.ASCII.GetBytes(Write), 0, Write.Length);
+                fs.Write(Encoding.ASCII.GetBytes(FileHeader), 0, FileHeader.Length);
                 int w = 0;
                 int n = 0;
-                CGdbWaypoint2 wpPorog = new CGdbWaypoint2();
+                CGdbWaypoint2 waypoint = new CGdbWaypoint2();
                 double tmp = 0;
                 // The loop runs to longitude_sr.Length and indexes the four other arrays with the
                 // same i, so each must be at least that long.
                 for (int i = 0; i < longitude_sr.Length; i++)
                 {
                     // Coordinates are rounded to 8 decimals, and a comma decimal separator from
-                    // the current culture becomes a dot. Here lat is built from longitude_sr and
-                    // lon from latitude_sr, and the name puts lon first. For example, depth 1.234,
-                    // latitude 55.5, longitude 37.25 and i = 0 give "1.23m 55.5    37.25-N1".
-                    string lat = Math.Round(longitude_sr[i], 8) + "";
-                    lat = lat.Replace(",", ".");
-                    string lon = Math.Round(latitude_sr[i], 8) + "";
+                    // the current culture becomes a dot. The name puts the latitude first. For
+                    // example, depth 1.234, latitude 55.5, longitude 37.25 and i = 0 give
+                    // "1.23m 55.5    37.25-N1".
+                    string lon = Math.Round(longitude_sr[i], 8) + "";
                     lon = lon.Replace(",", ".");
+                    string lat = Math.Round(latitude_sr[i], 8) + "";
+                    lat = lat.Replace(",", ".");
                     tmp = Math.Round(Glub_sr[i], 2);
-                    string name = tmp+ "m " + lon + "    " + lat + "-N" + (i + 1); string url = "H: " + H_Pole[i] + "; I: " + Tok_sr[i] + " mA; Depth: " + Glub_sr[i]+" m";
+                    string name = tmp+ "m " + lat + "    " + lon + "-N" + (i + 1); string url = "H: " + H_Pole[i] + "; I: " + Tok_sr[i] + " mA; Depth: " + Glub_sr[i]+" m";
                     Header[0] = Convert.ToChar(Convert.ToByte(0x85));
                     // size counts the bytes after this 5-byte header: 81 fixed bytes plus name and
                     // url. A name of 22 characters and a url of 40 give 143. Only one byte holds
@@ -473,24 +473,24 @@ namespace WindowsFormsApplication1
                     // matches the byte count that size assumes.
                     fs.Write(Encoding.ASCII.GetBytes(name), 0, name.Length);
                     fs.WriteByte(0);
-                    wpPorog.dwClass = 0;
+                    waypoint.dwClass = 0;
                     fs.WriteByte(0);
-                    wpPorog.dwMapSegmentID = 0;
-                    wpPorog.dwMapObjectID = UInt32.MaxValue;
-                    wpPorog.dwSubclass10 = UInt32.MaxValue;
-                    wpPorog.dwSubclass11 = UInt32.MaxValue;
-                    wpPorog.wWptSubclass = 0;
-                    wpPorog.dwSubclass3 = UInt32.MaxValue;
+                    waypoint.dwMapSegmentID = 0;
+                    waypoint.dwMapObjectID = UInt32.MaxValue;
+                    waypoint.dwSubclass10 = UInt32.MaxValue;
+                    waypoint.dwSubclass11 = UInt32.MaxValue;
+                    waypoint.wWptSubclass = 0;
+                    waypoint.dwSubclass3 = UInt32.MaxValue;
                     // Writes five 4-byte fields, one 2-byte field and one more 4-byte field,
-                    // taking the values set on wpPorog just above; they are identical for every
+                    // taking the values set on waypoint just above; they are identical for every
                     // record.
-                    Write4byte(fs, wpPorog.dwClass);
-                    Write4byte(fs, wpPorog.dwMapSegmentID);
-                    Write4byte(fs, wpPorog.dwMapObjectID);
-                    Write4byte(fs, wpPorog.dwSubclass10);
-                    Write4byte(fs, wpPorog.dwSubclass11);
-                    Write2byte(fs, wpPorog.wWptSubclass);
-                    Write4byte(fs, wpPorog.dwSubclass10);
+                    Write4byte(fs, waypoint.dwClass);
+                    Write4byte(fs, waypoint.dwMapSegmentID);
+                    Write4byte(fs, waypoint.dwMapObjectID);
+                    Write4byte(fs, waypoint.dwSubclass10);
+                    Write4byte(fs, waypoint.dwSubclass11);
+                    Write2byte(fs, waypoint.wWptSubclass);
+                    Write4byte(fs, waypoint.dwSubclass10);
                     // Degrees are multiplied by 4.294967298e+09/360 and truncated toward zero to
                     // an int. For example, 90.0 gives about 1073741824.5, which becomes
                     // 1073741824. Latitude (n) is written before longitude (w).
@@ -749,7 +749,7 @@ namespace WindowsFormsApplication1
             else menuMouseClick.Enabled = false;
         }
 
-        private void показатьНаКартеToolStripMenuItem_Click(object senlatder, EventArgs e)
+        private void показатьНаКартеToolStripMenuItem_Click(object sender, EventArgs e)
         {
             // Centers the map on the point last stored in latitudeMouseClick and
             // longitudeMouseClick.

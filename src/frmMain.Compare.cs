@@ -106,21 +106,21 @@ namespace WindowsFormsApplication1
                     // leftover partial record is not counted.
                     V = (buffer.Length - 17) / 70;
                     Z1 = Math.Round(V);
-                    int Z2 = Convert.ToInt32(Z1);
+                    int recordCount = Convert.ToInt32(Z1);
                     
                 // Every C array is sized to the record count, so all of them share one index.
-                latitudeC = new double[Z2];
-                latitudeC_sr = new double[Z2];
-                longitudeC = new double[Z2];
-                longitudeC_sr = new double[Z2];
-                E_PoleC = new double[Z2];
-                GlubC = new double[Z2];
-                TokC = new double[Z2];
-                H_PoleC = new double[Z2];
-                Glub_srC = new double[Z2];
-                Tok_srC = new double[Z2];
-                ChastotaC = new double[Z2];
-                PromC = new double[Z2];
+                latitudeC = new double[recordCount];
+                latitudeC_sr = new double[recordCount];
+                longitudeC = new double[recordCount];
+                longitudeC_sr = new double[recordCount];
+                E_PoleC = new double[recordCount];
+                GlubC = new double[recordCount];
+                TokC = new double[recordCount];
+                H_PoleC = new double[recordCount];
+                Glub_srC = new double[recordCount];
+                Tok_srC = new double[recordCount];
+                ChastotaC = new double[recordCount];
+                PromC = new double[recordCount];
             }
 
             byte[] temp2;
@@ -496,7 +496,7 @@ namespace WindowsFormsApplication1
         /// <summary>
         /// Setting focGrafik here is what enables wheel scrolling in this_MouseWheel.
         /// </summary>
-        private void chGrafik_MouseMove(object sender, EventArgs e)
+        private void chGrafik_MouseEnter(object sender, EventArgs e)
         {
             focGrafik = true;
         }

@@ -292,18 +292,17 @@ namespace WindowsFormsApplication1
         /// <returns>расстояние в метрах</returns>
         double Dlinna(double lat1, double lng1, double lat2, double lng2)
         {
-            // Despite their names, lat_a and lat_b hold the longitudes in radians. delta_long is
-            // therefore the longitude difference, and the sines and cosines are taken of the
-            // latitudes.
-            double lat_a = lng1 * (Math.PI / 180);
-            double lat_b = lng2 * (Math.PI / 180);
-            double long_a = lat1 * (Math.PI / 180);
-            double long_b = lat2 * (Math.PI / 180);
+            // delta_long is the longitude difference in radians, and the sines and cosines are
+            // taken of the latitudes.
+            double long_a = lng1 * (Math.PI / 180);
+            double long_b = lng2 * (Math.PI / 180);
+            double lat_a = lat1 * (Math.PI / 180);
+            double lat_b = lat2 * (Math.PI / 180);
             double cos_a = Math.Cos(lat1 * (Math.PI / 180));
             double cos_b = Math.Cos(lat2 * (Math.PI / 180));
             double sin_a = Math.Sin(lat1 * (Math.PI / 180));
             double sin_b = Math.Sin(lat2 * (Math.PI / 180));
-            double delta_long = lat_b - lat_a;
+            double delta_long = long_b - long_a;
             double cos_delta_long = Math.Cos(delta_long);
             double sin_delta_long = Math.Sin(delta_long);
             // The spherical great-circle distance in atan2 form. It stays accurate for both very

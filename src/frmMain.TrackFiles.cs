@@ -347,10 +347,10 @@ namespace WindowsFormsApplication1
                     {
                         // Only the first packet is checked. If it starts with ERROR!, nothing is
                         // saved for this number.
-                        var CHH = System.Text.Encoding.ASCII.GetString(packets[0], 0, 64);
+                        var firstPacket = System.Text.Encoding.ASCII.GetString(packets[0], 0, 64);
                         for (int j = 0; j < 6; j++)
                         {
-                            S = S + CHH[j].ToString();
+                            S = S + firstPacket[j].ToString();
                         }
                         if (S != "ERROR!")
                         {
@@ -360,7 +360,7 @@ namespace WindowsFormsApplication1
                             // its header, which the loader skips.
                             for (int j = 0; j < 17; j++)
                             {
-                                S = S + CHH[j].ToString();
+                                S = S + firstPacket[j].ToString();
                             }
                             fName = pash + "\\Trases\\" + SNumber + "\\" + S + ".TSR";
                             S = "";
@@ -381,8 +381,8 @@ namespace WindowsFormsApplication1
                                 // give a 150-byte file.
                                 for (int j = 0; j < packets.Count; j++)
                                 {
-                                    var aaq = (byte)packets[j].Last();
-                                    fileStream.Write(packets[j], 0, aaq);
+                                    var count = (byte)packets[j].Last();
+                                    fileStream.Write(packets[j], 0, count);
                                 }
                                 fileStream.Close();
                                 // packets is shared across files and must be empty before the next
@@ -427,9 +427,9 @@ namespace WindowsFormsApplication1
         /// </summary>
         private void ToolStripLoadF_Click(object sender, EventArgs e)
         {
-                byte[] m_Cur;
+                byte[] fileBytes;
                 byte[] buffer = new byte[70];
-                int indeksoo = 0; double Kol;
+                int recordCount = 0; double Kol;
                 menuMouseClick.Enabled = false;   
                 this.MinimizeBox = false;
                 // If indexing point i fails, the marker size is set on the whole series instead.
@@ -458,23 +458,23 @@ namespace WindowsFormsApplication1
                     this.chGrafik.Series[7].Enabled = true;
                     using (FileStream fs = File.OpenRead(pashGet))
                     {
-                        m_Cur = new byte[fs.Length];
-                        fs.Read(m_Cur, 0, m_Cur.Length);
+                        fileBytes = new byte[fs.Length];
+                        fs.Read(fileBytes, 0, fileBytes.Length);
                         // Integer division runs before the result is stored, so a trailing partial
                         // record is dropped: 237 bytes give (237 - 17) / 70 = 3 records.
                         // Math.Round changes nothing.
-                        Kol = (m_Cur.Length - 17) / 70;
-                        indeksoo = (int)Math.Round(Kol);
+                        Kol = (fileBytes.Length - 17) / 70;
+                        recordCount = (int)Math.Round(Kol);
 
-                        latitude = new double[indeksoo];
-                        latitude_sr = new double[indeksoo];
-                        longitude = new double[indeksoo];
-                        longitude_sr = new double[indeksoo];
-                        Glub = new double[indeksoo];
-                        Tok = new double[indeksoo];
-                        H_Pole = new double[indeksoo];
-                        Glub_sr = new double[indeksoo];
-                        Tok_sr = new double[indeksoo];
+                        latitude = new double[recordCount];
+                        latitude_sr = new double[recordCount];
+                        longitude = new double[recordCount];
+                        longitude_sr = new double[recordCount];
+                        Glub = new double[recordCount];
+                        Tok = new double[recordCount];
+                        H_Pole = new double[recordCount];
+                        Glub_sr = new double[recordCount];
+                        Tok_sr = new double[recordCount];
 
                     }
 
@@ -488,7 +488,7 @@ namespace WindowsFormsApplication1
                     int lengija = 0;
                     double c1;
 
-                    lengija = m_Cur.Length;
+                    lengija = fileBytes.Length;
                     // Files shorter than the header and one 70-byte record hold no full record.
                     // The method returns after the series were already cleared, leaving the map as
                     // it was.
@@ -503,13 +503,13 @@ namespace WindowsFormsApplication1
                     ToolStripLoadF.Enabled = false;
                     ToolStripСompare.Enabled = false;
                     // Collection stops once c reaches the record count or the data runs out.
-                    while (i2 < m_Cur.Length - 1) 
+                    while (i2 < fileBytes.Length - 1) 
                     {           
                    
-                        if (c == indeksoo) break;
+                        if (c == recordCount) break;
                         i2++;
                         p++;
-                        buffer[p] = m_Cur[i2];
+                        buffer[p] = fileBytes[i2];
                         try
                         {
                             // A record is complete when p reaches 69. Bytes 6–13 hold the

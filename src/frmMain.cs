@@ -273,9 +273,8 @@ namespace WindowsFormsApplication1
             // The status strip starts red before any connection is made, since Connect is still
             // false.
             statusStrip1.BackColor = Color.Red;
-            // The handler named chGrafik_MouseMove is attached to MouseEnter, so it runs when the
-            // pointer enters the chart.
-            chGrafik.MouseEnter += new EventHandler(chGrafik_MouseMove);
+            // chGrafik_MouseEnter runs when the pointer enters the chart.
+            chGrafik.MouseEnter += new EventHandler(chGrafik_MouseEnter);
             // Wheel events are routed through the form, so this_MouseWheel receives them wherever
             // the form has focus.
             this.MouseWheel += new MouseEventHandler(this_MouseWheel);
