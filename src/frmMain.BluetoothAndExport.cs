@@ -456,7 +456,7 @@ namespace WindowsFormsApplication1
                     lat = lat.Replace(",", ".");
                     tmp = Math.Round(Glub_sr[i], 2);
                     string name = tmp+ "m " + lat + "    " + lon + "-N" + (i + 1); string url = "H: " + H_Pole[i] + "; I: " + Tok_sr[i] + " mA; Depth: " + Glub_sr[i]+" m";
-                    Header[0] = Convert.ToChar(Convert.ToByte(0x85));
+                    Header[0] = (char)0x85;
                     // size counts the bytes after this 5-byte header: 81 fixed bytes plus name and
                     // url. A name of 22 characters and a url of 40 give 143. Only one byte holds
                     // it, and Convert.ToByte throws OverflowException above 255, so name and url
@@ -464,10 +464,10 @@ namespace WindowsFormsApplication1
                     byte[] hdr = new byte[Header.Length];
                     int size = 81 + name.Length + url.Length;
                     hdr[0] = Convert.ToByte(size);
-                    hdr[1] = Convert.ToByte(0);
-                    hdr[2] = Convert.ToByte(0);
-                    hdr[3] = Convert.ToByte(0);
-                    hdr[4] = Convert.ToByte(0x57);
+                    hdr[1] = 0;
+                    hdr[2] = 0;
+                    hdr[3] = 0;
+                    hdr[4] = 0x57;
                     fs.Write(hdr, 0, Header.Length);
                     // Encoding.ASCII turns a non-ASCII character into one '?' byte, so name.Length
                     // matches the byte count that size assumes.

@@ -283,8 +283,8 @@ namespace WindowsFormsApplication1
             double m, n;
             // The Y axis maximum is the larger of the two surveys' H_Pole peaks, so both field
             // curves fit on one scale.
-            m = Convert.ToDouble(H_Pole.Max());
-            n = Convert.ToDouble(H_PoleC.Max());
+            m = H_Pole.Max();
+            n = H_PoleC.Max();
             if (m > n) chGrafik.ChartAreas[0].AxisY.Maximum = m; else chGrafik.ChartAreas[0].AxisY.Maximum = n;
 
             lbStatusAllDot.Text = "Точек всего: " + latitudeC.Length;

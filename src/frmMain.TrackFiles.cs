@@ -381,7 +381,7 @@ namespace WindowsFormsApplication1
                                 // give a 150-byte file.
                                 for (int j = 0; j < packets.Count; j++)
                                 {
-                                    var count = (byte)packets[j].Last();
+                                    var count = packets[j].Last();
                                     fileStream.Write(packets[j], 0, count);
                                 }
                                 fileStream.Close();
@@ -532,11 +532,11 @@ namespace WindowsFormsApplication1
                                 f = 0; k = 0;
                                 f = Combine(buffer[16], buffer[17]);
                                 k = Combine(buffer[18], buffer[19]);
-                                Glub[c] = Math.Round(((double)CombineTokGlub(f, k)), 2);
+                                Glub[c] = Math.Round(CombineTokGlub(f, k), 2);
                                 f = 0; k = 0;
                                 f = Combine(buffer[20], buffer[21]);
                                 k = Combine(buffer[22], buffer[23]);
-                                Tok[c] = Math.Round(((double)CombineTokGlub(f, k)), 2);
+                                Tok[c] = Math.Round(CombineTokGlub(f, k), 2);
                                 f = 0; k = 0;
                                 f = Combine(buffer[33], buffer[34]);
                                 H_Pole[c] = f;
@@ -605,7 +605,7 @@ namespace WindowsFormsApplication1
                         c1 = 1;
                     }
                         // The Y axis top is set to the largest field value in the file.
-                        this.chGrafik.ChartAreas[0].AxisY.Maximum = Convert.ToDouble(c1);
+                        this.chGrafik.ChartAreas[0].AxisY.Maximum = c1;
                     // Fewer than three points are drawn as plain points, because a spline needs
                     // more. With 2 points, 2 - 1 < 2 holds.
                     if (latitude.Length - 1 < 2)
@@ -644,9 +644,9 @@ namespace WindowsFormsApplication1
                                
                                 // Depth is plotted ×10 next to current and the field value: a
                                 // depth of 1.25 is drawn as 12.5.
-                                this.chGrafik.Series[0].Points.AddY(Convert.ToDouble(Glub_sr[j] * 10));
-                                this.chGrafik.Series[1].Points.AddY(Convert.ToDouble(Tok_sr[j]));
-                                this.chGrafik.Series[3].Points.AddY(Convert.ToDouble(H_Pole[j]));
+                                this.chGrafik.Series[0].Points.AddY(Glub_sr[j] * 10);
+                                this.chGrafik.Series[1].Points.AddY(Tok_sr[j]);
+                                this.chGrafik.Series[3].Points.AddY(H_Pole[j]);
                                 
                             }
                             catch
