@@ -166,10 +166,8 @@ namespace WindowsFormsApplication1
                     if (!device.Authenticated) //Если нет сопряжения
                     {   
                         BluetoothAddress adr;
-                        BluetoothDeviceInfo info;
                         adr = BluetoothAddress.Parse(device.DeviceAddress.ToString());
                         
-                        info = new BluetoothDeviceInfo(adr);
                         BluetoothSecurity.PairRequest(adr,"0000");
                         
                         device.Refresh();
@@ -239,10 +237,8 @@ namespace WindowsFormsApplication1
                     if (!device.Authenticated) //Если нет сопряжения
                     {
                         BluetoothAddress adr;
-                        BluetoothDeviceInfo info;
                         adr = BluetoothAddress.Parse(device.DeviceAddress.ToString());
 
-                        info = new BluetoothDeviceInfo(adr);
                         BluetoothSecurity.PairRequest(adr, "0000");
                         frble.ShowDialog();
                         device.Refresh();
@@ -436,12 +432,10 @@ namespace WindowsFormsApplication1
                 PashSave = PashSave.Replace("TSR", "gdb");
                 // FileMode.Create truncates an existing file of the same name.
                 FileStream fs = new FileStream(Environment.CurrentDirectory + "/" + PashSave, FileMode.Create);
-                StreamWriter sw = new StreamWriter(fs);
                 fs.Write(Encoding.ASCII.GetBytes(FileHeader), 0, FileHeader.Length);
                 int w = 0;
                 int n = 0;
                 CGdbWaypoint2 waypoint = new CGdbWaypoint2();
-                double tmp = 0;
                 // The loop runs to longitude_sr.Length and indexes the four other arrays with the
                 // same i, so each must be at least that long.
                 for (int i = 0; i < longitude_sr.Length; i++)
@@ -454,8 +448,7 @@ namespace WindowsFormsApplication1
                     lon = lon.Replace(",", ".");
                     string lat = Math.Round(latitude_sr[i], 8) + "";
                     lat = lat.Replace(",", ".");
-                    tmp = Math.Round(Glub_sr[i], 2);
-                    string name = tmp+ "m " + lat + "    " + lon + "-N" + (i + 1); string url = "H: " + H_Pole[i] + "; I: " + Tok_sr[i] + " mA; Depth: " + Glub_sr[i]+" m";
+                    string name = Math.Round(Glub_sr[i], 2) + "m " + lat + "    " + lon + "-N" + (i + 1); string url = "H: " + H_Pole[i] + "; I: " + Tok_sr[i] + " mA; Depth: " + Glub_sr[i]+" m";
                     Header[0] = (char)0x85;
                     // size counts the bytes after this 5-byte header: 81 fixed bytes plus name and
                     // url. A name of 22 characters and a url of 40 give 143. Only one byte holds
@@ -523,9 +516,8 @@ namespace WindowsFormsApplication1
                     Write2byte(fs, 0);
                     fs.WriteByte(0);
                 }
-                // Footer is written once after all records. Closing sw also closes fs.
+                // Footer is written once after all records.
                 fs.Write(Encoding.ASCII.GetBytes(Footer), 0, Footer.Length);
-                sw.Close();
                 fs.Close();
                 MessageBox.Show("Файл сохранен! Путь к файлу " + PashSave);
             }
@@ -570,23 +562,8 @@ namespace WindowsFormsApplication1
                 string KmlStyleBegin = "<Style>\n";
                 string KmlStyleEnd = "</Style>\n";
                 string KmlIconStyleBegin = "<IconStyle>\n";
-                string KmlScaleBegin = "<scale>";
-                string KmlScale = "0.9";
-                string KmlScaleEnd = "</scale>\n";
                 string KmlIconBegin = "<Icon>\n";
                 string KmlHref = "<href> http://maps.google.com/mapfiles/kml/shapes/placemark_circle.png </href>";
-                string KmlXBegin = "<x>";
-                string KmlX = "32";
-                string KmlXEnd = "</x>\n";
-                string KmlYBegin = "<y>";
-                string KmlY = "128";
-                string KmlYEnd = "</y>\n";
-                string KmlWBegin = "<w>";
-                string KmlW = "32";
-                string KmlWEnd = "</w>\n";
-                string KmlHBegin = "<h>";
-                string KmlH = "32";
-                string KmlHEnd = "</h>\n";
                 string KmlIconEnd = "</Icon>\n";
                 string KmlIconStyleEnd = "</IconStyle>\n";
                 string KmlIconLabelStyleBegin = "<LabelStyle>\n";

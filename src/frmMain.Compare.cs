@@ -91,22 +91,18 @@ namespace WindowsFormsApplication1
             chGrafik.Series[7].Enabled = true;
             posClickOldC = 0; posClickC = 0;
 
-            int t = 0, i = 0, u = 0, v = 0 ,w=0;
+            int t = 0, i = 0, u = 0, v = 0;
 
             byte [] buffer;
             using (FileStream fs = File.OpenRead(pashSave))
                 {
                     buffer = new byte[fs.Length];
                     fs.Read(buffer, 0, buffer.Length);
-                    double V = 0;
-                    double Z1 = 0;
 
                     // Record count is the file length after a 17-byte header divided by 70, using
                     // integer division. A 157-byte file gives (157-17)/70 = 2 records, and a
                     // leftover partial record is not counted.
-                    V = (buffer.Length - 17) / 70;
-                    Z1 = Math.Round(V);
-                    int recordCount = Convert.ToInt32(Z1);
+                    int recordCount = (buffer.Length - 17) / 70;
                     
                 // Every C array is sized to the record count, so all of them share one index.
                 latitudeC = new double[recordCount];
@@ -131,13 +127,10 @@ namespace WindowsFormsApplication1
             i = -1;
             u = 0;
             v = 0;
-            w = 0;
-
-            w = buffer.Length;
 
             // Files shorter than the header and one 70-byte record are rejected before any
             // record is decoded.
-            if (w < 17 + 70)
+            if (buffer.Length < 17 + 70)
             {
                 MessageBox.Show("Файл пуст. Точек не обнаружено!", "Запись", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 MinimizeBox = true;

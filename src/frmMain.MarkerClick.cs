@@ -28,8 +28,7 @@ namespace WindowsFormsApplication1
             // title is reset. Both "markers1" and "markersC1" map to route 1, and both "markers2"
             // and "markersC2" map to the compared route.
             int id = 0; 
-            string a = item.Overlay.Id;
-            switch (a)
+            switch (item.Overlay.Id)
             {
                 case "markers1":
                     id = 1;
@@ -142,7 +141,6 @@ namespace WindowsFormsApplication1
                             markers2.Markers.Add(marker2);
                             #endregion
                             //Автовыделение точки
-                            int i = longitude.Count();
                             // Scrolls the chart so the point sits nine positions in from the left
                             // edge. For example, point 15 sets the view to 6, and any point below
                             // 9 pins it to 0.
@@ -237,7 +235,6 @@ namespace WindowsFormsApplication1
                             markersC.Markers.Add(markerC);
                             #endregion
                             //Автовыделение точки
-                            int i = longitude.Count();
                             // Same nine-position offset as route 1. This overrides the position
                             // set just above.
                             if (posClickM2 >= 9) chGrafik.ChartAreas[0].AxisX.ScrollBar.Axis.ScaleView.Position = posClickM2 - 9;
@@ -296,8 +293,6 @@ namespace WindowsFormsApplication1
             // taken of the latitudes.
             double long_a = lng1 * (Math.PI / 180);
             double long_b = lng2 * (Math.PI / 180);
-            double lat_a = lat1 * (Math.PI / 180);
-            double lat_b = lat2 * (Math.PI / 180);
             double cos_a = Math.Cos(lat1 * (Math.PI / 180));
             double cos_b = Math.Cos(lat2 * (Math.PI / 180));
             double sin_a = Math.Sin(lat1 * (Math.PI / 180));

@@ -279,7 +279,6 @@ namespace WindowsFormsApplication1
             string str = "FILE";
             string pash = Environment.CurrentDirectory;
             string fName;
-            byte[] buf = new byte[4];
             // Connect and _cli are set by the connect step. Without a connection, only a message
             // is shown.
             if (Connect == true)
@@ -429,7 +428,7 @@ namespace WindowsFormsApplication1
         {
                 byte[] fileBytes;
                 byte[] buffer = new byte[70];
-                int recordCount = 0; double Kol;
+                int recordCount = 0;
                 menuMouseClick.Enabled = false;   
                 this.MinimizeBox = false;
                 // If indexing point i fails, the marker size is set on the whole series instead.
@@ -460,11 +459,9 @@ namespace WindowsFormsApplication1
                     {
                         fileBytes = new byte[fs.Length];
                         fs.Read(fileBytes, 0, fileBytes.Length);
-                        // Integer division runs before the result is stored, so a trailing partial
-                        // record is dropped: 237 bytes give (237 - 17) / 70 = 3 records.
-                        // Math.Round changes nothing.
-                        Kol = (fileBytes.Length - 17) / 70;
-                        recordCount = (int)Math.Round(Kol);
+                        // Integer division drops a trailing partial record: 237 bytes give
+                        // (237 - 17) / 70 = 3 records.
+                        recordCount = (fileBytes.Length - 17) / 70;
 
                         latitude = new double[recordCount];
                         latitude_sr = new double[recordCount];
@@ -485,14 +482,12 @@ namespace WindowsFormsApplication1
                     int p = -1;
                     int f = 0;
                     int k = 0;
-                    int lengija = 0;
                     double c1;
 
-                    lengija = fileBytes.Length;
                     // Files shorter than the header and one 70-byte record hold no full record.
                     // The method returns after the series were already cleared, leaving the map as
                     // it was.
-                    if (lengija < 17 + 70)
+                    if (fileBytes.Length < 17 + 70)
                     {
                         MessageBox.Show("Файл пуст. Точек не обнаружено!", "Запись", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         IsFileLoad = false;
@@ -678,8 +673,7 @@ namespace WindowsFormsApplication1
                   
                     // Both branches call SaveControl(s). UpdateSketch only adds deleting any
                     // existing file at s first, and errors from that delete are ignored.
-                    bool fg = frLoadFile.UpdateSketch;
-                    if (fg == true)
+                    if (frLoadFile.UpdateSketch)
                     {
                         try
                         {
@@ -724,8 +718,6 @@ namespace WindowsFormsApplication1
         /// </summary>
         public double CombineDouble(int b1, int b2)
         {
-            string S = "";
-            S = b1.ToString() + "," + b2.ToString();
             double value = b1 + b2 / 10000d;
             double p = Math.Truncate(value / 100);
             double Rez = p + (value - (p * 100)) / 60;

@@ -391,8 +391,6 @@ namespace WindowsFormsApplication1
             // already checked.
             mapBesideChartToolStripMenuItem.Checked = true;
             mapBesideChartToolStripMenuItem_Click(sender, e);
-            System.Globalization.NumberFormatInfo mynfi = new System.Globalization.NumberFormatInfo();
-            mynfi.NumberDecimalSeparator = ".";
             // The map is dragged with the left button.
             gMapControl1.CanDragMap = true;
             gMapControl1.DragButton = MouseButtons.Left;
