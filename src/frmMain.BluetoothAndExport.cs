@@ -77,7 +77,7 @@ namespace WindowsFormsApplication1
         private void serialPort1_DataReceived(object sender, System.IO.Ports.SerialDataReceivedEventArgs e)
         {
             byte[] buff = new byte[65];
-            for (int i = 0; i < 65; i++)
+            for (int i = 0; i < buff.Length; i++)
             {
                 buff[i] = (byte)serialPort1.ReadByte();
             }
