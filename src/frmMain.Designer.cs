@@ -385,7 +385,7 @@ namespace WindowsFormsApplication1
             // 
             this.ToolStripLegenda.Name = "ToolStripLegenda";
             this.ToolStripLegenda.Text = "Легенда";
-            this.ToolStripLegenda.Click += new System.EventHandler(this.убратьОбозначениеToolStripMenuItem_Click);
+            this.ToolStripLegenda.Click += new System.EventHandler(this.ToolStripLegenda_Click);
             // 
             // grSetkaMenuItem
             // 

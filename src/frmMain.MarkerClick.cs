@@ -323,7 +323,7 @@ namespace WindowsFormsApplication1
             chGrafik.Update();
             chGrafik.Refresh();
         }
-        private void убратьОбозначениеToolStripMenuItem_Click(object sender, EventArgs e)
+        private void ToolStripLegenda_Click(object sender, EventArgs e)
         {
             // The menu item's check mark records the legend state, so each click flips it.
             if (ToolStripLegenda.Checked == true)
